@@ -15,9 +15,10 @@ namespace TSLLibrary
     public class TSL
     {
         /// <summary>
-        /// Used by every overload that takes no connection string.
+        /// Used by every overload that takes no connection string. The TSL_CONNECTION environment
+        /// variable, read once, replaces the built-in address.
         /// </summary>
-        private const string DefaultConnection = "Server=10.0.0.227;Port=3306;Uid=<user>;Pwd=<password>;Database=TSL";
+        private static readonly string DefaultConnection = Environment.GetEnvironmentVariable("TSL_CONNECTION") ?? "Server=10.0.0.227;Port=3306;Uid=<user>;Pwd=<password>;Database=TSL";
 
         // ************************************
         #region REFERENCE

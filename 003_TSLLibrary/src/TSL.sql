@@ -1,0 +1,35 @@
+-- Tables read by TSL.cs. Types match its casts: INT ids, CHAR(1) type codes, DATE, DOUBLE, MEDIUMBLOB.
+CREATE TABLE REFERENCE (
+    RID             INT AUTO_INCREMENT PRIMARY KEY,
+    RTYPE           CHAR(1),
+    RFROM           DATE,
+    RTO             DATE,
+    RBRAND          VARCHAR(255),
+    RDESCRIPTION    VARCHAR(255),
+    RMODEL          VARCHAR(255),
+    RSERIAL         VARCHAR(255),
+    RSENSOR         VARCHAR(255),
+    RSENSORSERIAL   VARCHAR(255),
+    RCERTIFICATE    VARCHAR(255),
+    RMIN            DOUBLE,
+    RMAX            DOUBLE,
+    RPDFLINK        VARCHAR(255),
+    RNOTE           TEXT
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE OPERATOR (
+    OID             INT AUTO_INCREMENT PRIMARY KEY,
+    OTAG            VARCHAR(255),
+    ONAME           VARCHAR(255),
+    OSIGNATURE      MEDIUMBLOB
+) DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE INSTRUMENT (
+    IID             INT AUTO_INCREMENT PRIMARY KEY,
+    ITYPE           CHAR(1),
+    IFROM           DATE,
+    IBRAND          VARCHAR(255),
+    IDESCRIPTION    VARCHAR(255),
+    IMODEL          VARCHAR(255),
+    ISERIAL         VARCHAR(255)
+) DEFAULT CHARSET=utf8mb4;
