@@ -186,7 +186,7 @@ namespace Rotator
 
             UpdateBarometer();
 
-            Text = ProductName + " - " + ProductVersion;
+            Text = ProductName + " - " + Application.ProductVersion;
 
             // Updates are checked at most every 7 days; holding Ctrl forces a check. The time is
             // saved before Check runs, so the next check waits a week whatever the result.

@@ -2863,6 +2863,17 @@ namespace Rotator
       DNL_ERROR,
     }
 
+    /// <summary>
+    /// Mission flags for a temperature start, in bits that RotatorMission.ACQ_FLAG_* leave free.
+    /// </summary>
+    [Flags]
+    public enum MISSION_FLAGS : ushort
+    {
+      HUM = 0x0001,
+      CELSIUS = 0x0002,
+      THRES_TRIGGER = 0x0004,
+    }
+
     public enum SENSOR
     {
       NTC = 1,

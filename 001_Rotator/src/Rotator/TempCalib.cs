@@ -216,15 +216,15 @@ namespace Rotator
             OFX.FilterIndex = 1;
             OFX.Multiselect = false;
             OFX.RestoreDirectory = true;
-            if (Rotator.Properties.Settings.Default.Folder_TXT_CDevice.Equals(String.Empty))
-                Rotator.Properties.Settings.Default.Folder_TXT_CDevice = Directory.GetCurrentDirectory();
-            OFX.InitialDirectory = Rotator.Properties.Settings.Default.Folder_TXT_CDevice;
+            if (Properties.Settings.Default.Folder_TXT_CDevice.Equals(String.Empty))
+                Properties.Settings.Default.Folder_TXT_CDevice = Directory.GetCurrentDirectory();
+            OFX.InitialDirectory = Properties.Settings.Default.Folder_TXT_CDevice;
             if (OFX.ShowDialog() != DialogResult.OK) return;
             // The setting receives the full path of the chosen file, not its folder.
-            if (!Path.GetFullPath(OFX.FileName).Equals(Rotator.Properties.Settings.Default.Folder_TXT_CDevice))
+            if (!Path.GetFullPath(OFX.FileName).Equals(Properties.Settings.Default.Folder_TXT_CDevice))
             {
-                Rotator.Properties.Settings.Default.Folder_TXT_CDevice = Path.GetFullPath(OFX.FileName);
-                Rotator.Properties.Settings.Default.Save();
+                Properties.Settings.Default.Folder_TXT_CDevice = Path.GetFullPath(OFX.FileName);
+                Properties.Settings.Default.Save();
             }
             CalibrationData Calibrator = new CalibrationData(OFX.FileName);
             // Reference boxes are cleared and refilled with at most the first 10 points. Time
@@ -309,14 +309,14 @@ namespace Rotator
             OFX.FilterIndex = 1;
             OFX.Multiselect = false;
             OFX.RestoreDirectory = true;
-            if (Rotator.Properties.Settings.Default.Folder_TXT_CFile.Equals(String.Empty))
-                Rotator.Properties.Settings.Default.Folder_TXT_CFile = Directory.GetCurrentDirectory();
-            OFX.InitialDirectory = Rotator.Properties.Settings.Default.Folder_TXT_CFile;
+            if (Properties.Settings.Default.Folder_TXT_CFile.Equals(String.Empty))
+                Properties.Settings.Default.Folder_TXT_CFile = Directory.GetCurrentDirectory();
+            OFX.InitialDirectory = Properties.Settings.Default.Folder_TXT_CFile;
             if (OFX.ShowDialog() != DialogResult.OK) return;
-            if (!Path.GetFullPath(OFX.FileName).Equals(Rotator.Properties.Settings.Default.Folder_TXT_CFile))
+            if (!Path.GetFullPath(OFX.FileName).Equals(Properties.Settings.Default.Folder_TXT_CFile))
             {
-                Rotator.Properties.Settings.Default.Folder_TXT_CFile = Path.GetFullPath(OFX.FileName);
-                Rotator.Properties.Settings.Default.Save();
+                Properties.Settings.Default.Folder_TXT_CFile = Path.GetFullPath(OFX.FileName);
+                Properties.Settings.Default.Save();
             }
             CalibrationData Calibrator = new CalibrationData(OFX.FileName);
             tbTR0.Text = ""; tbTR1.Text = ""; tbTR2.Text = ""; tbTR3.Text = ""; tbTR4.Text = ""; tbTR5.Text = ""; tbTR6.Text = ""; tbTR7.Text = ""; tbTR8.Text = ""; tbTR9.Text = "";

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Rotator
+{
+    /// <summary>
+    /// The main window's tool bar.
+    /// </summary>
+    public class MyToolStrip : ToolStrip
+    {
+    }
+}
