@@ -1767,6 +1767,8 @@ namespace Rotator
       }
       catch (Exception ex)
       {
+        if (this.pDownloadStatus != RotatorDevice.DOWNLOAD_STATUS.DNL_ABORTED)
+          this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_ERROR;
       }
     }
 
@@ -1781,7 +1783,9 @@ namespace Rotator
     {
       if (this.progress != null)
         this.progress.showProgressStop();
-      this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_DONE;
+      // An aborted or failed download keeps its status; only one still running (nothing to read) is done.
+      if (this.pDownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING)
+        this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_DONE;
     }
 
     public void StartDownload()

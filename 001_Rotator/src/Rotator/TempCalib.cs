@@ -116,7 +116,7 @@ namespace Rotator
             /// <summary>
             /// Matches each reference point to the logged sample nearest in time, closer than
             /// MaxSeconds. It then turns that sample's temperature back into a count through the
-            /// line temp = count * slope + intercept.
+            /// line temp = count * slope + intercept. It returns true only when every point matched.
             /// </summary>
             public bool FindTemperatureCountData(List<RotatorAcc> Data, double MaxSeconds, double intercept, double slope)
             {
@@ -147,7 +147,7 @@ namespace Rotator
                             donull = true;
                         }
                     }
-                    ret = ret | donull;
+                    ret = ret & donull;
                 }
                 return ret;
             }
@@ -172,7 +172,7 @@ namespace Rotator
                             donull = true;
                         }
                     }
-                    ret = ret | donull;
+                    ret = ret & donull;
                 }
                 return ret;
             }
