@@ -281,7 +281,7 @@ namespace TelnoNia
             {
                 if (lastVersionInfo == null)
                    return false;
-                string ExecutableName = ExecutePath+"\\"+lastVersionInfo.UpdateApplication;
+                string ExecutableName = Path.Combine(ExecutePath, lastVersionInfo.UpdateApplication);
                 if (!File.Exists(ExecutableName))
                    return false;
                 Process.Start (ExecutableName);
