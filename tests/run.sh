@@ -27,7 +27,11 @@ mariadb --no-defaults -S "$db/sock" -uroot -e "CREATE DATABASE TSL CHARACTER SET
 [ -f 003_TSLLibrary/src/TSL.sql ] && mariadb --no-defaults -S "$db/sock" -uroot TSL < 003_TSLLibrary/src/TSL.sql
 export TSL_CONNECTION="Server=127.0.0.1;Port=3399;Uid=tsl;Pwd=tsl;Database=TSL"
 
-{ dotnet build Rotator.slnx && dotnet test Rotator.slnx --no-build; } 2>&1 | tee "$tmp/test.log"
+# The tests run with the stand-in loaded, and with their own per-user settings and configuration.
+stub="$root/stubs/win32/out"
+export XDG_CONFIG_HOME="$tmp/config" XDG_DATA_HOME="$tmp/data"; rm -rf "$XDG_CONFIG_HOME" "$XDG_DATA_HOME"
+{ dotnet build Rotator.slnx &&
+  LD_PRELOAD="$stub/libwin32stub.so" LD_LIBRARY_PATH="$stub${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" dotnet test Rotator.slnx --no-build; } 2>&1 | tee "$tmp/test.log"
 rc=${PIPESTATUS[0]}
 
 kill "$mariadb" ${xvfb:-} 2>/dev/null; wait 2>/dev/null

@@ -11,9 +11,11 @@
 #include <errno.h>
 #include <pthread.h>
 #include <stdint.h>
+#include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 #include <time.h>
+#include <unistd.h>
 
 #include "devices.h"
 
@@ -249,11 +251,18 @@ EXPORT HANDLE SetupDiGetClassDevs(const GUID *class_guid, const char *enumerator
     return DEVINFO_HANDLE;
 }
 
+/* While the file STUB_LOGGER_ABSENT names exists, the logger interface (the last device) is unplugged. */
+static int listed_devices(void)
+{
+    const char *absent = getenv("STUB_LOGGER_ABSENT");
+    return absent && *absent && access(absent, F_OK) == 0 ? hid_device_count - 1 : hid_device_count;
+}
+
 EXPORT BOOL SetupDiEnumDeviceInterfaces(HANDLE set, void *info, const GUID *class_guid, DWORD index,
                                         SP_DEVICE_INTERFACE_DATA *data)
 {
     (void)set; (void)info;
-    if (!class_guid || memcmp(class_guid, &hid_guid, sizeof hid_guid) != 0 || index >= (DWORD)hid_device_count) {
+    if (!class_guid || memcmp(class_guid, &hid_guid, sizeof hid_guid) != 0 || index >= (DWORD)listed_devices()) {
         errno = ERROR_NO_MORE_ITEMS;
         return 0;
     }
