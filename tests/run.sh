@@ -12,7 +12,7 @@ export MONO_IOMAP=all no_proxy=127.0.0.1
 
 # A display for the forms.
 if [ -z "${DISPLAY:-}" ]; then
-    Xvfb :77 -screen 0 1280x1024x24 -nolisten tcp >"$tmp/xvfb.log" 2>&1 &
+    Xvfb :77 -screen 0 1600x1200x24 -nolisten tcp >"$tmp/xvfb.log" 2>&1 &
     xvfb=$!; export DISPLAY=:77
 fi
 
