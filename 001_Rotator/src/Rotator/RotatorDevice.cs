@@ -2184,11 +2184,10 @@ namespace Rotator
       string path;
       try
       {
-        // The file name uses "hh", a 12-hour clock, so morning and evening runs can share a name.
         if(!isIncliDisk)
-            path = dir + Path.DirectorySeparatorChar + serial + "-" + Mission.epoch.ToString("yyyyMMddhhmmss") + ".DAT";
+            path = dir + Path.DirectorySeparatorChar + serial + "-" + Mission.epoch.ToString("yyyyMMddHHmmss") + ".DAT";
         else
-            path = dir + Path.DirectorySeparatorChar + serial + "-" + Mission.epoch.ToString("yyyyMMddhhmmss") + ".XYZ";
+            path = dir + Path.DirectorySeparatorChar + serial + "-" + Mission.epoch.ToString("yyyyMMddHHmmss") + ".XYZ";
 
         // OpenWrite does not truncate, so bytes from a longer old file remain past the new data.
         Stream stream = (Stream) System.IO.File.OpenWrite(path);

@@ -72,7 +72,6 @@ namespace Rotator
             // 
             this.bOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.bOk.BackColor = System.Drawing.Color.Transparent;
-            this.bOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.bOk.FlatAppearance.BorderColor = System.Drawing.SystemColors.Control;
             this.bOk.FlatAppearance.BorderSize = 0;
             this.bOk.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

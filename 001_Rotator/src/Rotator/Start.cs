@@ -61,8 +61,8 @@ namespace Rotator
             }
             catch (Exception)
             {
-                // bOk's DialogResult is OK, so the click would close the dialog; resetting it to
-                // None keeps the dialog open when a field will not parse.
+                // Only the end of this handler sets OK and closes, so returning here keeps the
+                // dialog open when a field will not parse.
                 DialogResult = DialogResult.None;
                 return;
             }
