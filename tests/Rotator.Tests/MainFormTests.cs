@@ -79,17 +79,16 @@ namespace RotatorTests
         {
             var f = Connected();
             bool keptOpen = false;
-            // bOk_Click itself: under Mono the OK button's own DialogResult closes the dialog first.
             OnDialog<Start>(d =>
             {
                 Get<TextBox>(d, "tbPSec").Text = "5x";
-                Click(d, "bOk_Click");
+                Get<Button>(d, "bOk").PerformClick();
                 OnDialog<Start>(_ =>
                 {
                     keptOpen = true;
                     Get<TextBox>(d, "tbPMinutes").Text = "0";
                     Get<TextBox>(d, "tbPSec").Text = "1";
-                    Click(d, "bOk_Click");
+                    Get<Button>(d, "bOk").PerformClick();
                 });
             });
             Click(f, "tsbStart_Click");
