@@ -30,6 +30,9 @@ export TSL_CONNECTION="Server=127.0.0.1;Port=3399;Uid=tsl;Pwd=tsl;Database=TSL"
 # The tests run with the stand-in loaded, and with their own per-user settings and configuration.
 stub="$root/stubs/win32/out"
 export XDG_CONFIG_HOME="$tmp/config" XDG_DATA_HOME="$tmp/data"; rm -rf "$XDG_CONFIG_HOME" "$XDG_DATA_HOME"
+# The update check at start asks this machine (a closed port), not the default host.
+mkdir -p "$XDG_CONFIG_HOME/TelnoNia"
+printf '<TelnoNiaUpdate>\n<host>http://127.0.0.1:9/</host>\n<directory>VelvirexUpdater</directory>\n</TelnoNiaUpdate>\n' > "$XDG_CONFIG_HOME/TelnoNia/TelnoNiaUpdate.xml"
 { dotnet build Rotator.slnx &&
   LD_PRELOAD="$stub/libwin32stub.so" LD_LIBRARY_PATH="$stub${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" dotnet test Rotator.slnx --no-build; } 2>&1 | tee "$tmp/test.log"
 rc=${PIPESTATUS[0]}
