@@ -1764,6 +1764,9 @@ namespace Rotator
           this.fastDownload();
         else
           this.slowDownload();
+        // Nothing to read leaves the status running: that download is done too.
+        if (this.pDownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING)
+          this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_DONE;
       }
       catch (Exception ex)
       {
@@ -1783,9 +1786,6 @@ namespace Rotator
     {
       if (this.progress != null)
         this.progress.showProgressStop();
-      // An aborted or failed download keeps its status; only one still running (nothing to read) is done.
-      if (this.pDownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING)
-        this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_DONE;
     }
 
     public void StartDownload()

@@ -220,10 +220,9 @@ namespace Rotator
                 Properties.Settings.Default.Folder_TXT_CDevice = Directory.GetCurrentDirectory();
             OFX.InitialDirectory = Properties.Settings.Default.Folder_TXT_CDevice;
             if (OFX.ShowDialog() != DialogResult.OK) return;
-            // The setting receives the full path of the chosen file, not its folder.
-            if (!Path.GetFullPath(OFX.FileName).Equals(Properties.Settings.Default.Folder_TXT_CDevice))
+            if (!Path.GetDirectoryName(Path.GetFullPath(OFX.FileName)).Equals(Properties.Settings.Default.Folder_TXT_CDevice))
             {
-                Properties.Settings.Default.Folder_TXT_CDevice = Path.GetFullPath(OFX.FileName);
+                Properties.Settings.Default.Folder_TXT_CDevice = Path.GetDirectoryName(Path.GetFullPath(OFX.FileName));
                 Properties.Settings.Default.Save();
             }
             CalibrationData Calibrator = new CalibrationData(OFX.FileName);
@@ -313,9 +312,9 @@ namespace Rotator
                 Properties.Settings.Default.Folder_TXT_CFile = Directory.GetCurrentDirectory();
             OFX.InitialDirectory = Properties.Settings.Default.Folder_TXT_CFile;
             if (OFX.ShowDialog() != DialogResult.OK) return;
-            if (!Path.GetFullPath(OFX.FileName).Equals(Properties.Settings.Default.Folder_TXT_CFile))
+            if (!Path.GetDirectoryName(Path.GetFullPath(OFX.FileName)).Equals(Properties.Settings.Default.Folder_TXT_CFile))
             {
-                Properties.Settings.Default.Folder_TXT_CFile = Path.GetFullPath(OFX.FileName);
+                Properties.Settings.Default.Folder_TXT_CFile = Path.GetDirectoryName(Path.GetFullPath(OFX.FileName));
                 Properties.Settings.Default.Save();
             }
             CalibrationData Calibrator = new CalibrationData(OFX.FileName);
