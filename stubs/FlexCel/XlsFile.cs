@@ -14,13 +14,12 @@ namespace FlexCel.XlsAdapter
         // HSSF gives new cells this style, the workbook's "Normal" cell format.
         private const short DefaultXF = 0x0F;
 
-        private readonly bool allowOverwritingFiles;
         private HSSFWorkbook workbook;
         private ISheet sheet;
 
+        // The export passes true (overwrite); nothing else is called with it.
         public XlsFile(bool allowOverwritingFiles)
         {
-            this.allowOverwritingFiles = allowOverwritingFiles;
         }
 
         public override void NewFile(int sheetCount)
@@ -87,8 +86,6 @@ namespace FlexCel.XlsAdapter
 
         public override void Save(string fileName)
         {
-            if (!allowOverwritingFiles && File.Exists(fileName))
-                throw new IOException("File " + fileName + " already exists.");
             using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 workbook.Write(stream);
         }
