@@ -39,7 +39,7 @@ namespace ALRARO{
             {
                 case ("5.1"):
                 case ("5.2"):
-                    { DI += " /LM " + currentdir + "XP-Vista-7\""; break; }
+                    { DI = DI.Replace("/PATH ", "/LM /PATH ") + currentdir + "XP-Vista-7\""; break; }
                 case ("6.0"):
                 case ("6.1"):
                     { DI += currentdir + "XP-Vista-7\""; break; }
@@ -54,9 +54,10 @@ namespace ALRARO{
             p.StandardInput.Flush();
             // Closing input ends cmd's input, so the ReadToEnd below can return.
             p.StandardInput.Close();
+            string output = p.StandardOutput.ReadToEnd();
             try
             {
-                System.IO.File.WriteAllText(".\\DI.txt",p.StandardOutput.ReadToEnd()+" \r\n"+DI +" \r\n"+ Environment.GetCommandLineArgs()[0]+" \r\n"+OSVersionInfo.MajorVersion+"."+OSVersionInfo.MinorVersion); 
+                System.IO.File.WriteAllText(".\\DI.txt",output+" \r\n"+DI +" \r\n"+ Environment.GetCommandLineArgs()[0]+" \r\n"+OSVersionInfo.MajorVersion+"."+OSVersionInfo.MinorVersion); 
             }
             catch { }
             try
@@ -68,7 +69,7 @@ namespace ALRARO{
                 {
                     d += (Environment.GetCommandLineArgs()[0].Remove(Environment.GetCommandLineArgs()[0].Length - 8).Split('\\')[i]+"\\");
                 }
-                System.IO.File.WriteAllText(d+"DI.txt", p.StandardOutput.ReadToEnd() + " \r\n" + DI + " \r\n" + Environment.GetCommandLineArgs()[0] + " \r\n" + OSVersionInfo.MajorVersion + "."  + OSVersionInfo.MinorVersion);
+                System.IO.File.WriteAllText(d+"DI.txt", output + " \r\n" + DI + " \r\n" + Environment.GetCommandLineArgs()[0] + " \r\n" + OSVersionInfo.MajorVersion + "."  + OSVersionInfo.MinorVersion);
             }
             catch{}
             // Waiting after output has been read keeps a full output pipe from blocking the exit.
