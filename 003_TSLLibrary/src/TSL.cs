@@ -311,10 +311,7 @@ namespace TSLLibrary
                     if (!(row["OSIGNATURE"] is DBNull))
                     {
                         byte[] img = (byte[])row["OSIGNATURE"];
-                        using (MemoryStream ms = new MemoryStream(img))
-                        {
-                            Signature = Image.FromStream(ms);
-                        }
+                        Signature = Image.FromStream(new MemoryStream(img));
                     }
                 }
                 catch
