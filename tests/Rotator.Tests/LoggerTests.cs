@@ -62,6 +62,59 @@ namespace RotatorTests
             if (taken) Assert.Equal(0xFE, got.sequence);
         }
 
+        // The logger's interface, losing on the way out the frame (a raw 0xFF opens one) numbered Lost.
+        class Lossy : SolnoRel.device
+        {
+            readonly SolnoRel.device io;
+            int frames;
+            public int Lost;
+            public Lossy(SolnoRel.device io) { this.io = io; }
+            public bool putByte(byte b) { if (b == 0xFF) frames++; return frames == Lost || io.putByte(b); }
+            public bool getByte(ref byte b) => io.getByte(ref b);
+            public string[] listDevices() => io.listDevices();
+            public bool open(int device, uint baud) => io.open(device, baud);
+            public bool open(string serial, uint baud) => io.open(serial, baud);
+            public bool close() => io.close();
+            public bool flush() => io.flush();
+            public bool synchronize() => io.synchronize();
+            public bool signal(bool on) => io.signal(on);
+            public bool getLine() => io.getLine();
+            public bool setLine(bool on) => io.setLine(on);
+            public string getSerialNumber() => io.getSerialNumber();
+            public void Dispose() { }
+        }
+
+        // A 64-byte chunk whose packet times out is sent again: a new link reads back the whole image
+        // (the calibration write covers the first 256 bytes). The logger is put back as it was.
+        [Theory]
+        [InlineData("writeE2ROM", 1024)]
+        [InlineData("writeCalibration", 256)]
+        public void AWritePacketLostOnceIsSentAgain_ANewLinkReadsBackTheImage(string write, int bytes)
+        {
+            var f = Connected();
+            var pdd = Get<RotatorDevice>(f, "PDD");
+            var lossy = new SolnoRel.communication();
+            lossy.setReaderPort(new Lossy(Get<SolnoRel.device>(f, "CommunicationDevice")) { Lost = 1 });
+            float i0 = pdd.intercept;
+            var back = new RotatorDevice(Get<SolnoRel.communication>(f, "Communication"));
+            byte[] sent;
+            try
+            {
+                pdd.intercept = 230.5f;
+                pdd.setCommunication(lossy);
+                Assert.True((bool)typeof(RotatorDevice).GetMethod(write).Invoke(pdd, null));
+                sent = (byte[])pdd.E2ROM.Clone();
+                back.Link();
+            }
+            finally
+            {
+                pdd.setCommunication(Get<SolnoRel.communication>(f, "Communication"));
+                pdd.intercept = i0;
+                pdd.writeE2ROM();
+            }
+            Assert.Equal(sent.Take(bytes), back.E2ROM.Take(bytes));
+        }
+
         // The download's progress sink, in place of the form's progress bar.
         class ProgressLog : RotatorProgress
         {

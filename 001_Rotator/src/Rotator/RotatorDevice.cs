@@ -603,6 +603,7 @@ namespace Rotator
       packetNET_WRITE_E2ROM packetNetWriteE2Rom2 = new packetNET_WRITE_E2ROM();
       ushort num1 = 0;
       uint num2 = 0;
+      int num3 = 0;
       this.coeffsToE2ROM();
       if (this.progress != null)
         this.progress.showProgressStart((int) this.e2romSize);
@@ -623,12 +624,18 @@ namespace Rotator
           try
           {
             this.communication.exchangePacket(packetNetWriteE2Rom1, packetNetWriteE2Rom2, 2000U);
+            num3 = 0;
             if (this.progress != null)
               this.progress.showProgress((int) num2);
             ++num1;
           }
           catch (errorTIMEOUT ex)
           {
+            // The chunk is sent again under the same sequence; more than 10 timeouts in a row end
+            // the write with false.
+            num2 = (uint) num1 * (uint) RotatorDevice.OFS_B1;
+            if (++num3 > 10)
+              return false;
           }
         }
         flag = true;
@@ -654,6 +661,7 @@ namespace Rotator
       // 64-byte chunks, so at most the first 256 bytes of E2ROM are sent.
       ushort num1 = (ushort) 21930;
       uint num2 = 0;
+      int num3 = 0;
       this.coeffsToE2ROM();
       if (this.progress != null)
         this.progress.showProgressStart(4);
@@ -672,12 +680,17 @@ namespace Rotator
           try
           {
             this.communication.exchangePacket(packetNetWriteCalibration1, packetNetWriteCalibration2, 2000U);
+            num3 = 0;
             if (this.progress != null)
               this.progress.showProgress((int) num1 - 21930);
             ++num1;
           }
           catch (errorTIMEOUT ex)
           {
+            // As in writeE2ROM, the chunk is sent again under the same sequence.
+            num2 = (uint) ((int) num1 - 21930) * (uint) RotatorDevice.OFS_B1;
+            if (++num3 > 10)
+              return false;
           }
         }
         flag = true;
