@@ -158,7 +158,7 @@ namespace Rotator
         case RotatorDevice.VelvirexDeviceType.RHTEMP125XL:
           return "RHTemp 125 XL";
         case RotatorDevice.VelvirexDeviceType.RotatorV05:
-          return "Rotator V";
+          return "Rotator V05";
         case RotatorDevice.VelvirexDeviceType.Rotator05:
           return "Rotator 05";
         case RotatorDevice.VelvirexDeviceType.RotatorV:
@@ -1454,6 +1454,8 @@ namespace Rotator
         return (float) num + 273.15f;
       }
       a = (float) counts;
+      if (((int) this.model & 2048) == 2048)
+        return (float) counts / 10f - 274f + 273.15f;
       if (((int) this.model & 1024) == 1024)
         a = (float) new ZalnoTec.TinyPositiveFloat(counts);
       return sensorFromSerial(this.serial) != RotatorDevice.SENSOR.PT && (double) this.parallelResistor != 0.0 ? this.countsToCelsiusNTC(a) + 273.15f : this.countsToCelsiusRTD(a) + 273.15f;
@@ -1464,9 +1466,7 @@ namespace Rotator
       if (sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI)
       {
           Calibration calibration = new Calibration(this.E2ROM);
-          // This Pirani branch returns Celsius without the 273.15 offset that the ushort overload
-          // adds.
-          return (float)calibration.ComputeTemerature((ushort)counts);
+          return (float)calibration.ComputeTemerature((ushort)counts) + 273.15f;
       }
       return sensorFromSerial(this.serial) != RotatorDevice.SENSOR.PT && (double) this.parallelResistor != 0.0 ? this.countsToCelsiusNTC(counts) + 273.15f : this.countsToCelsiusRTD(counts) + 273.15f;
     }
@@ -1573,6 +1573,8 @@ namespace Rotator
       {
         this.intercept = this.readf(4);
         this.slope = this.readf(8);
+        this.parallelResistor = this.readf(RotatorDevice.OFS_PARALLELRESISTOR);
+        this.comparisonResistor = this.readf(RotatorDevice.OFS_COMPARISONRESISTOR);
         this.ntcA = this.readf(RotatorDevice.OFS_NTCA);
         this.ntcB = this.readf(RotatorDevice.OFS_NTCB);
         this.ntcC = this.readf(RotatorDevice.OFS_NTCC);
@@ -2105,7 +2107,7 @@ namespace Rotator
         // The humidity fit receives temperature in Kelvin.
         return new RotatorLog(dateTime, num6, this.HYTCount2RH(num5, (float) (num6 + 273.149993896484)), num3, num5);
       }
-      return new RotatorLog(dateTime, (double) this.countsToCelsius((ushort) num3), (double) this.countsToPascal((float) num5, this.countsToKelvin((ushort) num3)), num3, num5);
+      return new RotatorLog(dateTime, (double) this.countsToCelsius((ushort) num3), (double) this.countsToPascal((float) num5, sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI ? (float) num3 : this.countsToKelvin((ushort) num3)), num3, num5);
     }
 
     public RotatorStat GetStat(DateTime From, DateTime To)
@@ -2195,6 +2197,7 @@ namespace Rotator
         return "";
       }
       string path;
+      Stream stream = (Stream) null;
       try
       {
         if(!isIncliDisk)
@@ -2203,7 +2206,7 @@ namespace Rotator
             path = dir + Path.DirectorySeparatorChar + serial + "-" + Mission.epoch.ToString("yyyyMMddHHmmss") + ".XYZ";
 
         // OpenWrite does not truncate, so bytes from a longer old file remain past the new data.
-        Stream stream = (Stream) System.IO.File.OpenWrite(path);
+        stream = (Stream) System.IO.File.OpenWrite(path);
         byte[] bytes1 = BitConverter.GetBytes(this.model);
         stream.Write(bytes1, 0, bytes1.Length);
         byte[] bytes2 = BitConverter.GetBytes(this.version);
@@ -2249,6 +2252,8 @@ namespace Rotator
       }
       catch (Exception ex)
       {
+        if (stream != null)
+          stream.Close();
         return "";
       }
     }
