@@ -1573,8 +1573,6 @@ namespace Rotator
       {
         this.intercept = this.readf(4);
         this.slope = this.readf(8);
-        this.parallelResistor = this.readf(RotatorDevice.OFS_PARALLELRESISTOR);
-        this.comparisonResistor = this.readf(RotatorDevice.OFS_COMPARISONRESISTOR);
         this.ntcA = this.readf(RotatorDevice.OFS_NTCA);
         this.ntcB = this.readf(RotatorDevice.OFS_NTCB);
         this.ntcC = this.readf(RotatorDevice.OFS_NTCC);
