@@ -123,6 +123,7 @@ namespace USB_Barometer {
 
 		IntPtr unManagedBuffer = IntPtr.Zero;
 		IntPtr unManagedOverlapped = IntPtr.Zero;
+		IntPtr ptrToEvent = IntPtr.Zero;
 
 		byte[] messageOut;
 		byte[] messageIn;
@@ -161,8 +162,9 @@ namespace USB_Barometer {
 
 		/// <summary>
 		/// Reports typed 0xFF are skipped. Any other full-length report ends the thread with its
-		/// data left in inputReportBuffer. A failed or short read frees the unmanaged memory and
-		/// nulls the buffer, which serve treats as no message.
+		/// data left in inputReportBuffer. A failed or short read nulls the buffer, which serve
+		/// treats as no message. However the thread ends, it frees the unmanaged memory and closes
+		/// the event that serve made for it.
 		/// </summary>
 		private void asynchReader() {
 			while (!terminating)
@@ -177,9 +179,13 @@ namespace USB_Barometer {
 						if (BytesRead > 0 && inputReportBuffer[1] == 0xFF) {
 							continue;
 						}
+						Marshal.FreeHGlobal(unManagedOverlapped);
+						Marshal.FreeHGlobal(unManagedBuffer);
+						FileIO.CloseHandle(ptrToEvent);
 					} else {
 						Marshal.FreeHGlobal(unManagedOverlapped);
 						Marshal.FreeHGlobal(unManagedBuffer);
+						FileIO.CloseHandle(ptrToEvent);
 						inputReportBuffer = null;
 					}
 
@@ -188,9 +194,15 @@ namespace USB_Barometer {
 				catch (Exception) {
 					Marshal.FreeHGlobal(unManagedOverlapped);
 					Marshal.FreeHGlobal(unManagedBuffer);
+					FileIO.CloseHandle(ptrToEvent);
 					inputReportBuffer = null;
 					return;
 				}
+
+			// Ended by disconnect.
+			Marshal.FreeHGlobal(unManagedOverlapped);
+			Marshal.FreeHGlobal(unManagedBuffer);
+			FileIO.CloseHandle(ptrToEvent);
 		}
 
 
@@ -249,7 +261,7 @@ namespace USB_Barometer {
 
 					//  Creates an event object for the overlapped structure's hEvent member.
 
-					IntPtr ptrToEvent = FileIO.CreateEvent(IntPtr.Zero, false, false, string.Empty);
+					ptrToEvent = FileIO.CreateEvent(IntPtr.Zero, false, false, string.Empty);
 					// Auto-reset event, created unsignalled.
 					System.Threading.NativeOverlapped PerformanceTimerHIDOverlapped = new System.Threading.NativeOverlapped();
 					PerformanceTimerHIDOverlapped.OffsetLow = 0;
