@@ -32,7 +32,7 @@ namespace USB_Barometer {
 					return null;
 			}
 			message.data = new byte[raw.Length - 1];
-			for (int i = 2; i < raw.Length - 2; i++)
+			for (int i = 2; i < raw.Length; i++)
 				message.data[i - 2] = raw[i];
 
 			return message;
