@@ -264,8 +264,9 @@ namespace SolnoRel
         }
 
         /// <summary>
-        /// Consumes at most one received byte per call and drops it only when it equals the oldest
-        /// pending echo. A byte that does not match is read and then discarded, not put back.
+        /// Drops every received byte waiting in the port that equals the oldest pending echo. A byte
+        /// that does not match is kept in the local input buffer for getByte, and no more echoes
+        /// are awaited, since the line is not looping them back.
         /// </summary>
         public void checkEcho()
     {
@@ -276,12 +277,20 @@ namespace SolnoRel
         {
           // This throws a NullReferenceException if no port is open; only timeout and IO errors
           // are caught here.
-          if (port.BytesToRead > 0)                            
+          while (ECHO.Count != 0 && port.BytesToRead > 0)
           {
             if (port.Read(oneByteArray, 0, 1) == 1)
             {          
                     if (oneByteArray[0] == (byte)ECHO.Peek())
                      ECHO.Dequeue();
+                    else
+                    {
+                      ECHO.Clear();
+                      if (inBufferNext >= inBufferLength)
+                        inBufferNext = inBufferLength = 0;
+                      if (inBufferLength < inBufferSize)
+                        inBuffer[inBufferLength++] = oneByteArray[0];
+                    }
                   }
           }
         }
@@ -298,8 +307,8 @@ namespace SolnoRel
    
       oneByteArray[0] = b;
         port.Write(oneByteArray, 0, 1);
-        // Every byte written is queued as an expected echo, so the line must loop transmitted
-        // bytes back for ECHO to drain.
+        // Every byte written is queued as an expected echo; ECHO drains as the line loops the
+        // bytes back, or at the first received byte that is not one.
         ECHO.Enqueue(b);
       return true;
     }
@@ -333,8 +342,8 @@ namespace SolnoRel
         if (port == null)
             return false;
 
-      // Echo matching runs before buffered reading, but only bytes still in the port are checked;
-      // bytes already copied into inBuffer are never compared against ECHO.
+      // Echo matching strips every echo still in the port before buffered reading; bytes already
+      // copied into inBuffer are never compared against ECHO.
       checkEcho();       
       
       if (inBufferNext >= inBufferLength)
