@@ -379,16 +379,18 @@ namespace SolnoRel
 	    if (port == null)
 	      return false;
 	    flush();
+	    // The rate the port was opened at, channel bits included, is restored afterwards.
+	    int baud = port.BaudRate;
 	    //see port documentation - it seems that a common
 	    //solution to a timeout is to wiggle the baud rate
 	    port.BaudRate = (int)(baudRate/4);
     
       if (!putByte(0)) //+ questo byte envoca il boot
 	    {
-		    port.BaudRate = (int)baudRate;
+		    port.BaudRate = baud;
 		    return false;
 	    }
-	    port.BaudRate = (int)baudRate;
+	    port.BaudRate = baud;
 	    return true;
     }
 
