@@ -239,6 +239,8 @@ namespace SolnoRel
         // the new one.
         if (ECHO != null)    
           ECHO.Clear();
+        // Unread bytes in the local buffer belong to the old session as well.
+        inBufferNext = inBufferLength = 0;
  
       if (port == null) 
           return true; 
