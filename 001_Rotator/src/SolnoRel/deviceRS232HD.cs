@@ -38,6 +38,7 @@ namespace SolnoRel
             {
                 ports = searcher.Get();
             }
+            using (ports)
             foreach (var port in ports)
             {
                 try
