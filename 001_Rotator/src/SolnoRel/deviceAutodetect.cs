@@ -33,6 +33,7 @@ namespace SolnoRel
                 {
                     case deviceType.RS232HD:
                         l = new deviceRS232HD();
+                        l.listDevices();
                         break;
                     case deviceType.USB:
                         l = new deviceUSB();
@@ -40,8 +41,7 @@ namespace SolnoRel
                     default:
                         break;
                 }
-                // Index-based open relies on this new instance's port list, which is empty until
-                // listDevices is called on it.
+                // An RS232HD open by index relies on the port list that listDevices filled above.
                 if (!l.open(lastIndex, 9600))
                 {
                     lastDeviceType = deviceType.NONE;
