@@ -93,6 +93,11 @@ namespace Simplex
                 epsilonSteps = 1000;
                 maximumSteps = 100000;
             }
+            else
+            {
+                epsilon = 1e-13;
+                epsilonSteps = 0;
+            }
         }
 
         // callback for the simplex algorithm
@@ -220,8 +225,6 @@ namespace Simplex
                 for (int i = 2; i <= MYNUMPARAMS; i++) simplex[i][i - 1] *= 1.1;
             }
 
-            epsilon = 1e-13;
-            epsilonSteps = 0;
             // invoke the simplex minimizer for the counts to celsius coefficient
             double[] points = findMinimum();
 
