@@ -281,8 +281,9 @@ namespace TelnoNia
             {
                 if (lastVersionInfo == null)
                    return false;
-                string ExecutableName = Path.Combine(ExecutePath, lastVersionInfo.UpdateApplication);
-                if (!File.Exists(ExecutableName))
+                // The update program named by the version info must lie inside the unpacked package
+                string ExecutableName = Path.GetFullPath(Path.Combine(ExecutePath, lastVersionInfo.UpdateApplication));
+                if (!ExecutableName.StartsWith(Path.GetFullPath(ExecutePath) + Path.DirectorySeparatorChar) || !File.Exists(ExecutableName))
                    return false;
                 Process.Start (ExecutableName);
             }

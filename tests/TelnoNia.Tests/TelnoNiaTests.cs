@@ -119,10 +119,11 @@ namespace TelnoNia.Tests
         }
 
         [Theory]
-        [InlineData("1.1.0.0", true)]
-        [InlineData("1.2.0.0", false)] // already the published version
-        [InlineData("0.9.0.0", false)] // below the minimum required
-        public void UpdateBuiltAndPublishedIsCheckedDownloadedUnpackedAndStarted(string current, bool newer)
+        [InlineData("1.1.0.0", true, false)]
+        [InlineData("1.1.0.0", true, true)]   // the version info names a program outside the package: not started
+        [InlineData("1.2.0.0", false, false)] // already the published version
+        [InlineData("0.9.0.0", false, false)] // below the minimum required
+        public void UpdateBuiltAndPublishedIsCheckedDownloadedUnpackedAndStarted(string current, bool newer, bool outside)
         {
             string app = "TelnoNiaTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string source = Path.Combine(servers.Root, app);
@@ -138,6 +139,9 @@ namespace TelnoNia.Tests
             TelnoNiaUpdate.VersionNumber minimum = new TelnoNiaUpdate.VersionNumber(1, 0, 0, 0);
             Assert.True(new TelnoNiaUpdate(app).Build(new TelnoNiaUpdate.VersionNumber(1, 2, 0, 0), minimum, source, true, published, "notes", servers.Http + "VelvirexUpdater"));
             Assert.True(File.Exists(Path.Combine(published, app + ".zip")));
+            string info = Path.Combine(published, app + ".xml");
+            if (outside)
+                File.WriteAllText(info, File.ReadAllText(info).Replace(">Setup.exe<", ">" + Path.Combine(source, "Setup.exe") + "<"));
 
             Version v = new Version(current);
             TelnoNiaUpdate updater = new TelnoNiaUpdate(app, new TelnoNiaUpdate.VersionNumber(v.Major, v.Minor, v.Build, v.Revision));
@@ -152,7 +156,9 @@ namespace TelnoNia.Tests
             string unpacked = Path.Combine(Path.GetTempPath(), app + "_1_2_0_0");
             try
             {
-                Assert.True(updater.Update());
+                Assert.Equal(!outside, updater.Update());
+                if (outside)
+                    return;
                 for (int i = 0; i < 200 && !File.Exists(Path.Combine(unpacked, "started")); i++)
                     Thread.Sleep(100);
                 Assert.True(File.Exists(Path.Combine(unpacked, "started")));
