@@ -37,9 +37,8 @@ namespace TelnoNia
                 {
                     XmlSerializer serializer
                         = new XmlSerializer(typeof(VersionInfo));
-                    TextWriter textWriter = new StreamWriter(FileName);
-                    serializer.Serialize(textWriter, this);
-                    textWriter.Close();
+                    using (TextWriter textWriter = new StreamWriter(FileName))
+                        serializer.Serialize(textWriter, this);
                 }
                 catch (Exception)
                 {
@@ -314,7 +313,8 @@ namespace TelnoNia
                 Version.Sources.Clear();
                 Version.Sources.Add(SourceUrl+"/"+applicationName+".zip");
                 // Create de Xml with the information
-                Version.Save (System.IO.Path.Combine(destinationFolder,applicationName+".xml"));
+                if (!Version.Save (System.IO.Path.Combine(destinationFolder,applicationName+".xml")))
+                    return false;
             }
             catch (Exception)
             {
