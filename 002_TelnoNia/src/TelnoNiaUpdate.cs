@@ -221,6 +221,7 @@ namespace TelnoNia
         {
             if (lastVersionInfo == null || lastVersionInfo.Sources.Count == 0)
                return false;
+            DownloadDone = false;
             try
             {
                 this.webClient = new WebClient();
