@@ -143,6 +143,8 @@ namespace TelnoNia
         }
         private void DownloadFileCompletedCallback(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+                File.Delete(TemporaryFile);
             DownloadDone = true;
         }
         protected override  void Init()
@@ -239,6 +241,7 @@ namespace TelnoNia
                     }
                     catch (Exception)
                     {
+                        File.Delete(TemporaryFile);
                     }
                 }
             }
@@ -266,6 +269,10 @@ namespace TelnoNia
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                File.Delete(TemporaryFile);
             }
             return true;
         }
