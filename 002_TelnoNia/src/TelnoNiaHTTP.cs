@@ -125,6 +125,10 @@ namespace TelnoNia
             {
                 return false;
             }
+            finally
+            {
+                webClient.Dispose();
+            }
             return true;
         }
     }
@@ -149,14 +153,21 @@ namespace TelnoNia
             {
                 // download file
                 if (!Download(serial+".zip",localTemporaryFile))
+                {
+                   File.Delete(localTemporaryFile);
                    return string.Empty;
+                }
                 byte[] fileData = File.ReadAllBytes (localTemporaryFile);
                 UInt32 serialNumberFromFile = BitConverter.ToUInt32(fileData,0);
                 if (serialNumberFromFile.ToString()!= serial)
+                {
+                   File.Delete(localTemporaryFile);
                    return string.Empty;
+                }
             }
             catch (Exception)
             {
+                File.Delete(localTemporaryFile);
                 localTemporaryFile = string.Empty;
             }
             return localTemporaryFile;
