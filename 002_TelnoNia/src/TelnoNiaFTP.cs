@@ -169,13 +169,12 @@ namespace TelnoNia
                     ftpRequest.Timeout = 20000;
 
                     // Write the file in the UTF8 Text Format
-                    StreamReader streamReader = new StreamReader (localFileName);
-                    byte[] content_bytes = Encoding.UTF8.GetBytes (streamReader.ReadToEnd());
-                    streamReader.Close();
+                    byte[] content_bytes;
+                    using (StreamReader streamReader = new StreamReader (localFileName))
+                        content_bytes = Encoding.UTF8.GetBytes (streamReader.ReadToEnd());
                     ftpRequest.ContentLength = content_bytes.Length;
-                    Stream stream = ftpRequest.GetRequestStream();
-                    stream.Write(content_bytes,0,content_bytes.Length);
-                    stream.Close();
+                    using (Stream stream = ftpRequest.GetRequestStream())
+                        stream.Write(content_bytes,0,content_bytes.Length);
                     ftpResponse = (FtpWebResponse)ftpRequest.GetResponse();
                     ftpResponse.Close();
                 }
