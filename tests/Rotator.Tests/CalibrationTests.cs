@@ -200,6 +200,30 @@ namespace RotatorTests
             Assert.True(f.IsDisposed);
         }
 
+        // Save without a device, references or operator writes the record and, with a real first
+        // pressure point, the certificate in the PD (pressure) or HD (humidity) folder.
+        [Theory]
+        [InlineData((ushort)2, "PD")]
+        [InlineData((ushort)3, "HD")]
+        public void CertificateSaveWithoutDeviceReferencesOrOperatorWritesRecordAndCertificate(ushort model, string kind)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cert-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, kind));
+            var c = new RotatorCertificate(4100010001) { Model = model, CalibrationDate = new DateTime(2026, 12, 13, 9, 0, 0) };
+            c.PressurePoints.Add(new RotatorCertificate.PressurePoint(30, 50, 1234));
+            c.Save(dir, dir, "TS13PRD", "Disk");
+            Assert.Single(Directory.GetFiles(dir, "4100010001-*.CAL.xml"));
+            Assert.Single(Directory.GetFiles(Path.Combine(dir, kind), kind + "_4100010001_*.xml"));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void CertificateSaveIntoAMissingFolderThrows()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cert-" + Guid.NewGuid().ToString("N"));
+            Assert.Throws<DirectoryNotFoundException>(() => new RotatorCertificate(4100010001).Save(dir, dir, "TS13PRD", "Disk"));
+        }
+
         [Theory]
         [InlineData("13/12/2026 11:04:04;21.010;x", true)]
         [InlineData("13/12/2026 11.04.04;21.010", true)]

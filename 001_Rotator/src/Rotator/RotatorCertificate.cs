@@ -364,8 +364,8 @@ namespace Rotator
         /// <param name="Path">string File Destination </param>
         public void Save( string Path, string XMLCertificatePath, string productCode, string productDescription, RotatorDevice PDD = null, TSLLibrary.TSL.INSTRUMENT c1instrument = null, TSLLibrary.TSL.REFERENCE c1reference = null, TSLLibrary.TSL.INSTRUMENT c2instrument = null, TSLLibrary.TSL.REFERENCE c2reference = null, TSLLibrary.TSL.OPERATOR TSLOperator = null )
         {
-            // Any failure writing the XML record is only written to the console, and the
-            // certificate below is still built.
+            // A failure writing the XML record is written to the console and thrown to the
+            // caller, and no certificate is built.
             try
             {
                 XmlSerializer xml = new XmlSerializer( typeof( RotatorCertificate ) );
@@ -380,7 +380,7 @@ namespace Rotator
                 // The record name is the serial padded to ten digits, a dash, the calibration time
                 // and ".CAL.xml"; serial 12345 starts "0000012345-". Last finds records by this
                 // prefix and suffix, so both must change together.
-                fileName += SerialNumber.ToString( "0000000000" ) + "-" + CalibrationDate.ToString( "yyyyMMddhhmmss" ) + ".CAL.xml";
+                fileName += SerialNumber.ToString( "0000000000" ) + "-" + CalibrationDate.ToString( "yyyyMMddHHmmss" ) + ".CAL.xml";
 
                 using ( XmlTextWriter xmlWriter = new XmlTextWriter( fileName, System.Text.Encoding.UTF8 ) )
                 {
@@ -390,6 +390,7 @@ namespace Rotator
             catch ( Exception ex )
             {
                 Console.WriteLine( ex.Message );
+                throw;
             }
 
             // The certificate file is written only when the first pressure point has a real,
@@ -415,7 +416,7 @@ namespace Rotator
             x.Manufacturer = "Examplesoft s.r.l.";
             x.Executor = "Examplesoft s.r.l.";
             x.ProgramSource = "HPD";
-            x.CalibrationDate = PDD.E2Calibration;
+            x.CalibrationDate = PDD == null ? CalibrationDate : PDD.E2Calibration;
             x.CertificateDate = DateTime.Now;
             // Validity is given in whole months, taking 30 days per month and truncating; 365 days
             // gives 12.17 and so 12. With both dates left at their defaults the result is 0.
@@ -438,7 +439,7 @@ namespace Rotator
 
             x.Datalogger.ProductCode = productCode;
             x.Datalogger.Type = productDescription;
-            x.Datalogger.Name = PDD.Name( PDD.TypeFromSerial( PDD.serial ) );
+            x.Datalogger.Name = PDD == null ? string.Empty : PDD.Name( PDD.TypeFromSerial( PDD.serial ) );
             // Padded to ten digits, the same form used in the record file name.
             x.Datalogger.Serial = SerialNumber.ToString( "0000000000" );
             x.Datalogger.Firmware = PDD == null ? string.Empty : PDD.Version;
@@ -514,10 +515,10 @@ namespace Rotator
 
             x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate = new XMLCertificate.XMLCERTIFICATE.CALIBRATION.ENVIROMENT.REFERENCE.CERTIFICATE();
             x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Issuer = string.Empty;
-            x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Date = c1reference.From;
-            x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Serial = c1reference.Certificate;
+            x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Date = c1reference == null ? DateTime.MinValue : c1reference.From;
+            x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Serial = c1reference == null ? string.Empty : c1reference.Certificate;
             x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.PDF = string.Empty;
-            x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Id = c1reference.Certificate;
+            x.Calibrations[ 0 ].Enviroment.References[ 0 ].Certificate.Id = c1reference == null ? string.Empty : c1reference.Certificate;
 
             // Point numbers start at 0 for each calibration, and ii is reset before the pressure
             // points.
@@ -588,7 +589,7 @@ namespace Rotator
             {
                 x.Calibrations[ 1 ].Enviroment.References[ 0 ].Uncertanity = PressureUncertainty;
                 x.Calibrations[ 1 ].Enviroment.References[ 0 ].UncertanityUnit = "HUMIDITY";
-                x.Calibrations[ 1 ].Enviroment.Notes = c2reference.Note;
+                x.Calibrations[ 1 ].Enviroment.Notes = c2reference == null ? string.Empty : c2reference.Note;
             }
             else
             {
@@ -599,10 +600,10 @@ namespace Rotator
             }
             x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate = new XMLCertificate.XMLCERTIFICATE.CALIBRATION.ENVIROMENT.REFERENCE.CERTIFICATE();
             x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Issuer = string.Empty;
-            x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Date = c2reference.From;
-            x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Serial = c2reference.Certificate;
+            x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Date = c2reference == null ? DateTime.MinValue : c2reference.From;
+            x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Serial = c2reference == null ? string.Empty : c2reference.Certificate;
             x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.PDF = string.Empty;
-            x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Id = c2reference.Certificate;
+            x.Calibrations[ 1 ].Enviroment.References[ 0 ].Certificate.Id = c2reference == null ? string.Empty : c2reference.Certificate;
 
             #region PRESSURE POINTS
             ii = 0;
@@ -656,8 +657,8 @@ namespace Rotator
             #endregion
 
             x.Operator = new XMLCertificate.XMLCERTIFICATE.OPERATOR();
-            x.Operator.Id = TSLOperator.Tag;
-            x.Operator.Name = TSLOperator.Name;
+            x.Operator.Id = TSLOperator == null ? string.Empty : TSLOperator.Tag;
+            x.Operator.Name = TSLOperator == null ? string.Empty : TSLOperator.Name;
 	
             string fileFinalName = string.Empty;
             string certificateFinalPath = string.Empty;
