@@ -147,14 +147,28 @@ namespace RotatorTests
                 new[] { "tbTRC1", "tbTRC2", "tbTRC3", "tbTRCM_m" }.Select(b => Get<TextBox>(d, b).BackColor));
         }
 
+        // Without a device the dialog still shows the differences; the writes have nothing to write to.
+        [Fact]
+        public void WithoutADeviceDefaultShowsTheDifferencesAndTheWritesDoNothing()
+        {
+            var d = new TempCalib();
+            Get<TextBox>(d, "tbCC0").Text = "1800";
+            Get<TextBox>(d, "tbTR0").Text = "30.5";
+            Get<TextBox>(d, "tbSerial").Text = "4100010042";
+            Click(d, "bRestoreDefault_Click");
+            Assert.Equal((1800 * -0.11049723756906077 + 229.64 - 30.5).ToString("##0.00"), Box(d, "tbTRC1"));
+            Click(d, "bWriteCalibration_Click");
+            Click(d, "bWriteSerial_Click");
+        }
+
         static RotatorDevice Relink(Rotator.Rotator f)
         {
             var r = new RotatorDevice(Get<SolnoRel.communication>(f, "Communication"));
             return r.Link() ? r : null;
         }
 
-        // Write calibration stores the boxes' line, write serial the serial box (empty text gives 0);
-        // a new link reads them back. The logger is put back as it was.
+        // Write calibration stores the boxes' line, write serial the serial box (empty text writes
+        // nothing); a new link reads them back. The logger is put back as it was.
         [Theory]
         [InlineData("bWriteCalibration_Click", "4100010042", -1L)]
         [InlineData("bWriteSerial_Click", "4100010042", 4100010042L)]
@@ -177,7 +191,7 @@ namespace RotatorTests
             bool calibration = serialBack < 0;
             Assert.Equal(calibration ? 230.5f : i0, back.intercept);
             Assert.Equal(calibration ? -0.1115f : s0, back.slope);
-            Assert.Equal(calibration ? serial0 : serialBack, back.serial);
+            Assert.Equal(serialBack > 0 ? serialBack : serial0, back.serial);
             Assert.Equal(serial0, Relink(f).serial);
         }
 

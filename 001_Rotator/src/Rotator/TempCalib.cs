@@ -103,12 +103,12 @@ namespace Rotator
                                     Points.Add(new CalibrationPoint(W, V));
                                     j++;
                                 }
-                                catch (Exception) { return false; }
+                                catch (Exception) { stream.Close(); return false; }
                             }
                         }
 
                     }
-                    catch (Exception) { return false; }
+                    catch (Exception) { stream.Close(); return false; }
                     stream.Close();
                     return true;
                 }
@@ -253,9 +253,9 @@ namespace Rotator
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
                 PDD.StartDownload();
-                // First waits for the download to start, then polls every 100 ms until it leaves
-                // the running state. The UI thread is held for the whole download.
-                while (PDD.DownloadStatus != RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING) { }
+                // First waits for the download to start or end, then polls every 100 ms until it
+                // leaves the running state. The UI thread is held for the whole download.
+                while (PDD.DownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_NONE) { }
                 while (PDD.DownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING)
                     System.Threading.Thread.Sleep(100);
             }
@@ -390,6 +390,8 @@ namespace Rotator
             if (Double.TryParse(tbTR7.Text, out m) && Double.TryParse(tbCC7.Text, out y)) Cnt++;
             if (Double.TryParse(tbTR8.Text, out m) && Double.TryParse(tbCC8.Text, out y)) Cnt++;
             if (Double.TryParse(tbTR9.Text, out m) && Double.TryParse(tbCC9.Text, out y)) Cnt++;
+            // A line needs at least two complete rows.
+            if (Cnt < 2) return;
 
             // The first pass only counts rows where both reference and count parse, to size the
             // arrays. The second pass fills them in the same row order.
@@ -463,7 +465,7 @@ namespace Rotator
             tbTRC9.Text = ""; tbTRC9.BackColor = Color.FromKnownColor(KnownColor.Control);
             tbTRC10.Text = ""; tbTRC10.BackColor = Color.FromKnownColor(KnownColor.Control);
             tbTRCM_m.Text = ""; tbTRCM_m.BackColor = Color.FromKnownColor(KnownColor.Control);
-            RotatorDevice PP = new RotatorDevice(PDD.model);
+            RotatorDevice PP = PDD == null ? null : new RotatorDevice(PDD.model);
             double[] C = new double[10];
             float c;
             // NaN marks a row with no value, so rows are skipped rather than treated as zero.
@@ -618,6 +620,7 @@ namespace Rotator
             // device receives the float values, not the double fit result.
             if (!float.TryParse(tbIntercept.Text, out Is)) return;
             if (!float.TryParse(tbSlope.Text, out Sl)) return;
+            if (PDD == null) return;
 
             PDD.intercept = Is;
             PDD.slope = Sl;
@@ -628,9 +631,9 @@ namespace Rotator
         private void bWriteSerial_Click(object sender, EventArgs e)
         {
             UInt32 Serial;
-            // The parse result is ignored. Empty or non-numeric text leaves Serial at 0, and 0 is
-            // written.
-            UInt32.TryParse(tbSerial.Text, out Serial);
+            // Empty or non-numeric text writes nothing.
+            if (!UInt32.TryParse(tbSerial.Text, out Serial)) return;
+            if (PDD == null) return;
             PDD.E2serial = Serial;
             PDD.writeE2ROM();
 
