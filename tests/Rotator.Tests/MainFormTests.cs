@@ -127,6 +127,39 @@ namespace RotatorTests
             Assert.Equal(canStop, On(f, "tsbStop"));
         }
 
+        // An interface pulled out while in use: its calls throw, as a serial port's do.
+        class PulledOut : SolnoRel.device
+        {
+            static bool Gone() => throw new IOException("The device is not connected.");
+            public string[] listDevices() => new string[0];
+            public bool open(int device, uint baud) => Gone();
+            public bool open(string Serial, uint baud) => Gone();
+            public bool close() => true;
+            public bool putByte(byte b) => Gone();
+            public bool getByte(ref byte b) => Gone();
+            public bool flush() => Gone();
+            public bool synchronize() => Gone();
+            public bool signal(bool on) => Gone();
+            public bool getLine() => Gone();
+            public bool setLine(bool status) => Gone();
+            public string getSerialNumber() => "";
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void AnInterfacePulledOutDuringTheCheckIsSoughtAgain()
+        {
+            var f = Open();
+            Click(f, "tsbConnection_Click");
+            Get<SolnoRel.device>(f, "CommunicationDevice").close();
+            Set(f, "CommunicationDevice", new PulledOut());
+            Tick(f);
+            Assert.Equal("[ Waiting For Interface ]", Text(f, "gbRotator"));
+            Assert.True(Get<Timer>(f, "tTimer").Enabled);
+            Tick(f);
+            Assert.Equal("[ Interface Ready: Press Connect ]", Text(f, "gbRotator"));
+        }
+
         [Fact]
         public void UnlinkReturnsToTheConnectState()
         {

@@ -155,10 +155,14 @@ namespace Rotator
                 }
                 catch (Exception exc)
                 {
+                    file.close();
                     continue;
                 }
                 if (attr == null)
+                {
+                    file.close();
                     continue;
+                }
 
                 // The probe handle is closed before connect opens a new one on the same device
                 // path.
@@ -176,6 +180,7 @@ namespace Rotator
 
                     if (resp != null)
                         break; // The barometer is connected
+                    barometer.disconnect();
                 }
             }
 
@@ -571,6 +576,8 @@ namespace Rotator
 
             tTimer.Enabled = false;
 
+            try
+            {
             switch (Status)
             {
                 case STATUS.WAITING_INTERFACE:
@@ -626,12 +633,14 @@ namespace Rotator
                             string[] devList = deviceTest.listDevices();
                             for (int d = 0; d < devList.Length; ++d)
                             {
-                                // Only USB devices whose names start with "SDI" or "RCI" are
-                                // opened.
+                                // The first USB device whose name starts with "SDI" or "RCI" and
+                                // opens is used.
                                 if (devList[d].StartsWith("SDI")||devList[d].StartsWith("RCI"))
                                 {
                                     CommunicationDevice = new SolnoRel.deviceUSB();
-                                    CommunicationDevice.open(d, 9600);
+                                    if (CommunicationDevice.open(d, 9600))
+                                        break;
+                                    CommunicationDevice = null;
                                 }
                             }
                         }
@@ -811,6 +820,13 @@ namespace Rotator
                     Status = STATUS.CONNECTED;
                     break;
             }
+            }
+            catch (Exception exc)
+            {
+                // A device call that throws (e.g. the interface unplugged during a check) sends the
+                // state machine back to the interface search, which closes the old interface.
+                Status = STATUS.WAITING_INTERFACE;
+            }
 
             UpdateStatus();
             UpdateBarometer();
@@ -970,7 +986,7 @@ namespace Rotator
             else
             {
                 // Zero acquisitions can reach here only through the diagnostics path. The user
-                // then supplies epoch and period, and the download length is set to flashSize.
+                // then supplies epoch and period, and the download covers the whole flash.
                 if (PDD.totalAcq == 0)
                 {
                     Start scheduleStart = new Start(Properties.Settings.Default.LastRate, gbDiagnostics.Visible, PDD.Mission.can_stop, PDD.Mission.can_trigger, PDD.Mission.can_start_manually);
@@ -978,7 +994,7 @@ namespace Rotator
                     if (scheduleStart.ShowDialog() != DialogResult.OK) return;
                     PDD.Mission.epoch = scheduleStart.Starting;
                     PDD.Mission.period = scheduleStart.Period;
-                    PDD.totalAcq = PDD.flashSize;
+                    PDD.totalAcq = PDD.flashSize / 4;
                 }
                 PDD.StartDownload();
                 Status = STATUS.DOWNLOADING;
@@ -1013,6 +1029,7 @@ namespace Rotator
             }
             catch (Exception exc)
             {
+                MessageBox.Show(exc.Message, "Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             tTimer.Enabled = true;
         }
