@@ -24,7 +24,7 @@ namespace RotatorTests
 
         // 25 samples a minute apart, one hour long; the disc on its edge turns 30 degrees a sample
         // (flash records laid out as in STANDIN.md; 200 counts at 0.1 degree a count).
-        string Saved()
+        string Saved(double turn = Math.PI / 6)
         {
             var pdd = new RotatorDevice(0x0109) { serial = 4100012345, e2romSize = 1024, E2ROM = new byte[1024], flashSize = 4096, FLASH = Enumerable.Repeat((byte)0xFF, 4096).ToArray() };
             BitConverter.GetBytes(0.1f).CopyTo(pdd.E2ROM, 8);
@@ -33,7 +33,7 @@ namespace RotatorTests
             pdd.Mission.stop = 3600;
             for (int k = 0, t = 200, z = 2; k < 25; k++)
             {
-                int x = (int)Math.Round(31 * Math.Cos(k * Math.PI / 6)) & 63, y = (int)Math.Round(31 * Math.Sin(k * Math.PI / 6)) & 63;
+                int x = (int)Math.Round(31 * Math.Cos(k * turn)) & 63, y = (int)Math.Round(31 * Math.Sin(k * turn)) & 63;
                 new[] { (byte)((t & 31) << 3 | (x & 1) << 2 | (y & 1) << 1 | z & 1), (byte)(t >> 5), (byte)((y >> 1 & 7) << 5 | z >> 1), (byte)(x >> 1 << 2 | y >> 4) }.CopyTo(pdd.FLASH, 4 * k);
             }
             return pdd.Save(dir);
@@ -96,6 +96,54 @@ namespace RotatorTests
             var view = C(v, "view3d");
             Assert.Equal(new[] { -90, m.rollList[4] }, new[] { Get<double>(view, "pitch"), Get<double>(view, "roll") });
             Assert.InRange(m.rollList[4], -32, -28);
+        }
+
+        [Fact]
+        public void ASecondLoadMovesTheAttitudeToItsOwnRows()
+        {
+            var v = new RotatorAccMission(Saved());
+            v.Show();
+            var m = (RotMission)C(v, "rotMission");
+            var view = (_3dView)C(v, "view3d");
+            var other = new RotatorDevice(Saved(Math.PI / 3));
+            m.Set(other, view);
+            var row = ((ListView)C(m, "lvData")).Items[4];
+            row.Focused = true;
+            row.Selected = true;
+            var fresh = new RotMission(other);
+            Assert.Equal(new[] { fresh.pitchList[4], fresh.rollList[4] }, new[] { Get<double>(view, "pitch"), Get<double>(view, "roll") });
+            v.Close();
+        }
+
+        [Fact]
+        public void ExportToALockedFileDoesNotSaySaved()
+        {
+            var v = new RotatorAccMission(Saved());
+            string xls = Path.Combine(dir, "out.xls");
+            Settings["LastExportPath"] = dir;
+            var said = new List<string>();
+            bool named = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var d in Application.OpenForms.Cast<Form>().Where(x => x.Visible).ToList())
+                    if (d.GetType().Name == "MessageBoxForm")
+                    {
+                        said.Add(Get<string>(d, "msgbox_text"));
+                        d.Controls.OfType<Button>().First().PerformClick();   // OK: overwrite, then any notice
+                    }
+                    else if (d.Text == "Save As" && !named)
+                    {
+                        named = true;
+                        d.Controls.OfType<ComboBox>().First(c => c.Text.StartsWith("4100012345-")).Text = xls;
+                        d.BeginInvoke((Action)d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick);
+                    }
+            };
+            timer.Start();
+            using (File.Open(xls, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+                Assert.ThrowsAny<Exception>(() => Click(C(v, "rotMission"), "bExport_Click"));
+            timer.Dispose();
+            Assert.DoesNotContain(said, t => t.StartsWith("Saved To:"));
         }
 
         [Fact]

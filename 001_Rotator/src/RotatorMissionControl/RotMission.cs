@@ -49,8 +49,10 @@ namespace RotatorMissionControl
             lvData.Items.Clear();
 
             Data = new List<RotatorAcc>();
+            pitchList.Clear();
+            rollList.Clear();
 
-            UInt16 i;
+            int i;
             Double Rotations = 0;
             RotatorAcc t1 = null;
             ListViewItem li = null;
@@ -62,7 +64,7 @@ namespace RotatorMissionControl
             {
                 // Readings are fetched by index until the device returns null. No readings leaves
                 // the table and chart empty.
-                t1 = PDD.getAccReading(i);
+                t1 = PDD.getAccReading((uint)i);
                 if (t1 == null) break;
                 Data.Add(t1);
                 i++;
@@ -128,8 +130,10 @@ namespace RotatorMissionControl
             lvData.Items.Clear();
 
             Data = new List<RotatorAcc>();
+            pitchList.Clear();
+            rollList.Clear();
 
-            UInt16 i;
+            int i;
             Double Rotations = 0;
             RotatorAcc t1 = null;
             ListViewItem li = null;
@@ -139,7 +143,7 @@ namespace RotatorMissionControl
             i = 0;
             while (true)
             {
-                t1 = PDD.getAccReading(i);
+                t1 = PDD.getAccReading((uint)i);
                 if (t1 == null) break;
                 Data.Add(t1);
                 i++;
@@ -339,7 +343,7 @@ namespace RotatorMissionControl
             SavePostures.AddExtension = true;
             SavePostures.CheckPathExists = true;
             SavePostures.DefaultExt = "XLS";
-            SavePostures.FileName = PDD.serial.ToString() + "-" + PDD.Mission.epoch.ToString("yyyyMMddhhmmss") + ".XLS";
+            SavePostures.FileName = PDD.serial.ToString() + "-" + PDD.Mission.epoch.ToString("yyyyMMddHHmmss") + ".XLS";
             SavePostures.Filter = "EXCEL FILE *.XLS|*.XLS";
             SavePostures.FilterIndex = 1;
             SavePostures.InitialDirectory = Rotator.Properties.Settings.Default.LastExportPath;
@@ -412,8 +416,8 @@ namespace RotatorMissionControl
             finally
             {
                 this.Cursor = Cursors.Default;
-                MessageBox.Show("Saved To:" + SavePostures.FileName, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
+            MessageBox.Show("Saved To:" + SavePostures.FileName, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
         
         }
 
@@ -427,7 +431,7 @@ namespace RotatorMissionControl
             // The model is updated only when exactly one row is selected and a 3D view was given.
             if (lvData.SelectedItems.Count != 1) return;
             if (_3dView == null) return;
-            int d = lvData.FocusedItem.Index;
+            int d = lvData.SelectedItems[0].Index;
             _3dView.DefineModel(pitchList[d], rollList[d]);
         }
 
