@@ -58,10 +58,9 @@ namespace ZalnoTec
                         {
                             while ((line = reader.ReadLine()) != null)
                             {
-                                RotronicPoint point = new RotronicPoint(line, ".");
-                                // Humidity stays NaN when set stops before parsing it, so those
-                                // rows are dropped here.
-                                if (point.when < from || point.when > to || double.IsNaN(point.humidity)) continue;
+                                RotronicPoint point = new RotronicPoint();
+                                // Rows that set rejects are dropped here.
+                                if (!point.set(line, ".") || point.when < from || point.when > to || double.IsNaN(point.humidity)) continue;
                                 points.Add(point);
                             }
                         }
@@ -180,6 +179,7 @@ namespace ZalnoTec
                 }
                 catch (Exception)
                 {
+                    return false;
                 }
                 return true;
             }
