@@ -20,18 +20,17 @@ namespace ALRARO{
             // Strips the last seven characters of the program's path, so this gives the program's
             // folder only when the file name is exactly seven characters. The opening quote is
             // closed after the driver folder name is appended.
-            string xp_v7_Path ="\"" + Environment.GetCommandLineArgs()[0].Remove(Environment.GetCommandLineArgs()[0].Length - 7) + "Drivers\\";
-            string currentdir = "\"" + Environment.GetCommandLineArgs()[0].Remove(Environment.GetCommandLineArgs()[0].Length - 7) + "Drivers\\";
+            string driversPath ="\"" + Environment.GetCommandLineArgs()[0].Remove(Environment.GetCommandLineArgs()[0].Length - 7) + "Drivers\\";
             string DI="";
             // Drops the first three characters of the architecture name and compares the rest with
             // "64".
             if (OSVersionInfo.OSBits.ToString().Substring(3) == "64")
             {
-                DI += xp_v7_Path + "dpinst64.exe\" /PATH ";
+                DI += driversPath + "dpinst64.exe\" /PATH ";
             }
             else
             {
-                DI +=xp_v7_Path + "dpinst.exe\" /PATH ";
+                DI +=driversPath + "dpinst.exe\" /PATH ";
             }
             // The two driver sets are for Windows XP to 7 and for 8 to 10. Any other version
             // leaves /PATH with no folder.
@@ -39,14 +38,14 @@ namespace ALRARO{
             {
                 case ("5.1"):
                 case ("5.2"):
-                    { DI = DI.Replace("/PATH ", "/LM /PATH ") + currentdir + "XP-Vista-7\""; break; }
+                    { DI = DI.Replace("/PATH ", "/LM /PATH ") + driversPath + "XP-Vista-7\""; break; }
                 case ("6.0"):
                 case ("6.1"):
-                    { DI += currentdir + "XP-Vista-7\""; break; }
+                    { DI += driversPath + "XP-Vista-7\""; break; }
                 case ("6.2"):
                 case ("6.3"):
                 case ("10.0"):
-                    { DI += currentdir + "8-10\""; break; }
+                    { DI += driversPath + "8-10\""; break; }
                  default:
                     {  break; }
             }
