@@ -176,7 +176,7 @@ namespace TSLLibrary
         {
             // Stays null when no row matches or when opening the connection or running the query
             // fails.
-            REFERENCE instrument = null;
+            REFERENCE reference = null;
 
             try
             {
@@ -191,7 +191,7 @@ namespace TSLLibrary
                         // Only the first row is used if more than one row has the id.
                         if (row.HasRows && row.Read())
                         {
-                            instrument = new REFERENCE(row);
+                            reference = new REFERENCE(row);
                         }
                         row.Close();
                     }
@@ -205,7 +205,7 @@ namespace TSLLibrary
             catch (Exception)
             {
             }
-            return instrument;
+            return reference;
         }
         public static REFERENCE getReference(long id)
         {
@@ -243,10 +243,10 @@ namespace TSLLibrary
                     {
                         while(row.Read())
                         {
-                            REFERENCE instrument = new REFERENCE(row);
+                            REFERENCE reference = new REFERENCE(row);
                             // Keeps only references valid now or later. A null RTO leaves To at
                             // MinValue, so such a row is always dropped.
-                            if (instrument != null && instrument.To >= System.DateTime.Now) list.Add(instrument);
+                            if (reference != null && reference.To >= System.DateTime.Now) list.Add(reference);
                         }
                         row.Close();
                     }

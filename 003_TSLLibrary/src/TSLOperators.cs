@@ -57,7 +57,7 @@ namespace TSLLibrary
         private void lbOperator_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Passes null when nothing is selected.
-            ucTSLOperator1.Set(lbOperator.SelectedItem != null && lbOperator.SelectedItem is TSL.OPERATOR ? (TSL.OPERATOR)lbOperator.SelectedItem : null);
+            ucTSLOperator1.Set(lbOperator.SelectedItem as TSL.OPERATOR);
         }
     }
 }
