@@ -112,11 +112,11 @@ namespace TelnoNia
                         xml.WriteElementString("directory", directory);
                         xml.WriteElementString("login", login);
                         xml.WriteStartElement ("password");
-                        byte[] twelve_bytes = Encoding.UTF8.GetBytes (password);
-                        byte[] twelve_result = new byte[twelve_bytes.Length];
-                        for (int i=0;i<twelve_bytes.Length;i++)
-                            twelve_result [i]= (byte)(twelve_result [i] ^ twelve_bytes [i]);
-                        xml.WriteBase64(twelve_result,0,twelve_result.Length);
+                        byte[] password_bytes = Encoding.UTF8.GetBytes (password);
+                        byte[] result = new byte[password_bytes.Length];
+                        for (int i=0;i<password_bytes.Length;i++)
+                            result [i]= (byte)(result [i] ^ password_bytes [i]);
+                        xml.WriteBase64(result,0,result.Length);
                         xml.WriteEndElement();
                         xml.WriteEndElement();
                         xml.WriteEndDocument();

@@ -46,11 +46,11 @@ namespace TelnoNia
                 }
                 return true;
             }
-            public static VersionInfo Load(string S)
+            public static VersionInfo Load(string document)
             {
-                XmlReader SR = XmlReader.Create(new StringReader(S));
+                XmlReader reader = XmlReader.Create(new StringReader(document));
                 XmlSerializer serializer = new XmlSerializer(typeof(VersionInfo));
-                return (VersionInfo)serializer.Deserialize(SR);
+                return (VersionInfo)serializer.Deserialize(reader);
             }
         }
         public class VersionNumber
@@ -81,19 +81,19 @@ namespace TelnoNia
             public VersionNumber (string FileName)
             {
                 Init();
-                Assembly _Assembly = null;
+                Assembly assembly = null;
                 try
                 {
-                    _Assembly = Assembly.LoadFrom (FileName);
+                    assembly = Assembly.LoadFrom (FileName);
                 }
                 catch (Exception)
                 {
                     return;
                 }
-                if (_Assembly == null)
+                if (assembly == null)
                  return;
 
-                Version version = _Assembly.GetName().Version;
+                Version version = assembly.GetName().Version;
                 Major = version.Major;
                 Minor = version.Minor;
                 Build = version .Build;
@@ -212,10 +212,8 @@ namespace TelnoNia
                        return true;    
                 } 
              }
-             catch (Exception e)
+             catch (Exception)
              {
-                 if (e.Message.Length >0)
-                    return false;
              }
              return false;
         }
@@ -258,7 +256,7 @@ namespace TelnoNia
             try
             {
                 ExecutePath = System.IO.Path.GetTempPath()+applicationName+"_"+lastVersionInfo.Version.ToString().Replace(".","_");
-                // Deletes the destimation folder
+                // Deletes the destination folder
                 if (Directory.Exists(ExecutePath))
                     Directory.Delete(ExecutePath,true);
                 // Expands the file
@@ -300,28 +298,28 @@ namespace TelnoNia
             }
             return true;
         }
-        public bool Build (VersionNumber currentVersion, VersionNumber minimumVersionRequired, string sourceFolder, bool includeSubFolders, string destinationFolder, string notes, string SourceUrl)
+        public bool Build (VersionNumber currentVersion, VersionNumber minimumVersionRequired, string sourceFolder, bool includeSubFolders, string destinationFolder, string notes, string sourceUrl)
         {
             try
             {
-                string ZipName= System.IO.Path.Combine(destinationFolder,applicationName)+".zip";
-                if (File.Exists(ZipName))
-                    File.Delete(ZipName);
+                string zipName= System.IO.Path.Combine(destinationFolder,applicationName)+".zip";
+                if (File.Exists(zipName))
+                    File.Delete(zipName);
                 // Creates de Zip
-                FastZip Z = new FastZip();
-                Z.CreateZip(ZipName, sourceFolder, includeSubFolders, null);
-                FileInfo F = new FileInfo (ZipName);
-                VersionInfo Version = new VersionInfo();
+                FastZip fastZip = new FastZip();
+                fastZip.CreateZip(zipName, sourceFolder, includeSubFolders, null);
+                FileInfo zipFile = new FileInfo (zipName);
+                VersionInfo versionInfo = new VersionInfo();
                 // Parameters
-                Version.Size = (UInt32)F.Length;
-                Version.MinimumVersionRequired = minimumVersionRequired;
-                Version.Version = currentVersion;
-                Version.Name = applicationName;
-                Version.Notes = notes;
-                Version.Sources.Clear();
-                Version.Sources.Add(SourceUrl+"/"+applicationName+".zip");
+                versionInfo.Size = (UInt32)zipFile.Length;
+                versionInfo.MinimumVersionRequired = minimumVersionRequired;
+                versionInfo.Version = currentVersion;
+                versionInfo.Name = applicationName;
+                versionInfo.Notes = notes;
+                versionInfo.Sources.Clear();
+                versionInfo.Sources.Add(sourceUrl+"/"+applicationName+".zip");
                 // Create de Xml with the information
-                if (!Version.Save (System.IO.Path.Combine(destinationFolder,applicationName+".xml")))
+                if (!versionInfo.Save (System.IO.Path.Combine(destinationFolder,applicationName+".xml")))
                     return false;
             }
             catch (Exception)
