@@ -214,7 +214,7 @@ namespace SolnoRel
           case stWaitDest:
             // The destination byte must be 0xff, and it can only arrive escaped, because a raw
             // 0xff would restart the frame.
-            if (b == 0xff)
+            if (b == packet.MASTER_ID)
             {
               rcvPacket.dest = b;          
               rcvState = stWaitSource;
@@ -288,7 +288,6 @@ namespace SolnoRel
               rcvPacket.copyTo(pkt);
               return true;
             }
-            ;
             rcvState = stWaitStart;
             break;
 

@@ -315,7 +315,7 @@ namespace SolnoRel
         ECHO.Enqueue(b);
       return true;
     }
-        private byte[] inBuffer = new byte[64];
+        private byte[] inBuffer = new byte[inBufferSize];
         private uint inBufferNext = 0; 
     private uint inBufferLength = 0;
     private const uint inBufferSize = 64;

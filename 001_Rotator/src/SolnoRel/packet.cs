@@ -11,7 +11,7 @@ namespace SolnoRel
   {
     public const uint MAX_CONTENT_SIZE = 2048;
     
-    public static byte defaultDest=0;
+    public static byte defaultDest=ALL_ID;
     public byte dest;
     public byte source;
     public byte type;
@@ -31,7 +31,7 @@ namespace SolnoRel
     public packet()
     {
       dest = defaultDest;
-      source = 0xff;
+      source = MASTER_ID;
     }
 
     public void copyTo(packet pkt)

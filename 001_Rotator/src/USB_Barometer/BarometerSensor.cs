@@ -248,7 +248,7 @@ namespace USB_Barometer {
 
 
 				if (asynchInThread == null) {
-					Array.Resize(ref inputReportBuffer, (int)caps.InputReportByteLength);
+					Array.Resize(ref inputReportBuffer, caps.InputReportByteLength);
 
 
 					//  Creates a NativeOverlapped structure for read operations.
@@ -263,17 +263,17 @@ namespace USB_Barometer {
 
 					ptrToEvent = FileIO.CreateEvent(IntPtr.Zero, false, false, string.Empty);
 					// Auto-reset event, created unsignalled.
-					System.Threading.NativeOverlapped PerformanceTimerHIDOverlapped = new System.Threading.NativeOverlapped();
-					PerformanceTimerHIDOverlapped.OffsetLow = 0;
-					PerformanceTimerHIDOverlapped.OffsetHigh = 0;
-					PerformanceTimerHIDOverlapped.EventHandle = ptrToEvent;
+					System.Threading.NativeOverlapped HIDOverlapped = new System.Threading.NativeOverlapped();
+					HIDOverlapped.OffsetLow = 0;
+					HIDOverlapped.OffsetHigh = 0;
+					HIDOverlapped.EventHandle = ptrToEvent;
 
 
 					//  Allocates memory for the NativeOverlapped structure and copies 
 					//  its members from a Managed NativeOverlapped. 
 					unManagedBuffer = Marshal.AllocHGlobal(inputReportBuffer.Length);
-					unManagedOverlapped = Marshal.AllocHGlobal(Marshal.SizeOf(PerformanceTimerHIDOverlapped));
-					Marshal.StructureToPtr(PerformanceTimerHIDOverlapped, unManagedOverlapped, false);
+					unManagedOverlapped = Marshal.AllocHGlobal(Marshal.SizeOf(HIDOverlapped));
+					Marshal.StructureToPtr(HIDOverlapped, unManagedOverlapped, false);
 
 
 
@@ -289,10 +289,10 @@ namespace USB_Barometer {
 				if (messageOut != null) {
 					Byte[] OutputReportBuffer = new Byte[caps.OutputReportByteLength];
 
-					int cx = OutputReportBuffer.Length;
-					if (cx > messageOut.Length) cx = messageOut.Length;
+					int count = OutputReportBuffer.Length;
+					if (count > messageOut.Length) count = messageOut.Length;
 
-					for (int i = 0; i < cx; i++) OutputReportBuffer[i] = messageOut[i];
+					for (int i = 0; i < count; i++) OutputReportBuffer[i] = messageOut[i];
 
 					if (FileIO.WriteFile(usbhid.OUT, OutputReportBuffer,
 						OutputReportBuffer.Length, ref BytesWritten,
