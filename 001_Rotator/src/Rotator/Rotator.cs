@@ -534,8 +534,8 @@ namespace Rotator
 
                     // Models whose low nibble is 7 hide the temperature readout, unless raf is
                     // set.
-                    lTValue.Visible = (PDD.model & 0x0F) != 7 || raf;
-                    lTUnit.Visible = (PDD.model & 0x0F) != 7 || raf;
+                    lTValue.Visible = (PDD.model & 0x0F) != RotatorDevice.MODEL_Rotator05 || raf;
+                    lTUnit.Visible = (PDD.model & 0x0F) != RotatorDevice.MODEL_Rotator05 || raf;
 
                     pMain.Visible = true;
                     pMission.Visible = true;
@@ -1067,8 +1067,7 @@ namespace Rotator
             else
             {
                 // Data is a file, so continue with the drop.
-                string[] f = null;
-                f = (string[])e.Data.GetData(DataFormats.FileDrop);
+                string[] f = (string[])e.Data.GetData(DataFormats.FileDrop);
                 // Every dropped file must end in ".cal.xml" (ignoring case), otherwise the whole
                 // drop is refused.
                 foreach (string s in f)
@@ -1085,8 +1084,7 @@ namespace Rotator
         private void bCalibration_DragDrop(object sender, DragEventArgs e)
         {
             // Handle FileDrop data.
-            string[] f = null;
-            f = (string[])e.Data.GetData(DataFormats.FileDrop);
+            string[] f = (string[])e.Data.GetData(DataFormats.FileDrop);
             if (f == null) return;
 
             foreach (string s in f)

@@ -176,26 +176,26 @@ namespace Rotator
         {
             get
             {
-                string month = (CalibrationDate.Year % 100).ToString( "00" );   // anno
+                string dateCode = (CalibrationDate.Year % 100).ToString( "00" );   // anno
 
                 switch ( CalibrationDate.Month )                // mese
                 {
-                    case 1: month += "A"; break;
-                    case 2: month += "B"; break;
-                    case 3: month += "C"; break;
-                    case 4: month += "D"; break;
-                    case 5: month += "E"; break;
-                    case 6: month += "F"; break;
-                    case 7: month += "G"; break;
-                    case 8: month += "H"; break;
-                    case 9: month += "L"; break;
-                    case 10: month += "M"; break;
-                    case 11: month += "N"; break;
-                    case 12: month += "P"; break;
-                    default: month += "Q"; break;
+                    case 1: dateCode += "A"; break;
+                    case 2: dateCode += "B"; break;
+                    case 3: dateCode += "C"; break;
+                    case 4: dateCode += "D"; break;
+                    case 5: dateCode += "E"; break;
+                    case 6: dateCode += "F"; break;
+                    case 7: dateCode += "G"; break;
+                    case 8: dateCode += "H"; break;
+                    case 9: dateCode += "L"; break;
+                    case 10: dateCode += "M"; break;
+                    case 11: dateCode += "N"; break;
+                    case 12: dateCode += "P"; break;
+                    default: dateCode += "Q"; break;
                 }
 
-                month += CalibrationDate.Day.ToString( "00" ); //giorno
+                dateCode += CalibrationDate.Day.ToString( "00" ); //giorno
 
                 string serial = string.Empty;
                 string sSN = SerialNumber.ToString();
@@ -205,7 +205,7 @@ namespace Rotator
                 if ( sSN.Length >= 4 )
                     serial = sSN.Substring( sSN.Length - 4 );
 
-                return serial + "/" + month;
+                return serial + "/" + dateCode;
             }
         }
 
@@ -216,7 +216,7 @@ namespace Rotator
             // field absent from a loaded file keeps the value set here.
             Instrument = "Pressure Disk";
             Manufacturer = "Examplesoft";
-            Model = 2;
+            Model = RotatorDevice.MODEL_Rotator;
             SerialNumber = 0;
             CalibrationDate = DateTime.MinValue;
             Validity = DateTime.MinValue;
@@ -255,7 +255,7 @@ namespace Rotator
             {
                 // The humidity variant is identified by the low four bits of Model being 3. Model
                 // 19 gives 19 & 15 = 3 and counts, while the default Model 2 does not.
-                return ( ( Model & 15 ) == 3 );
+                return ( ( Model & 15 ) == RotatorDevice.MODEL_HUMYDISK );
             }
         }
         /// <summary>
@@ -263,26 +263,26 @@ namespace Rotator
         /// </summary>
         public string getCertificateNumber( string id, DateTime date )
         {
-            string month = ( date.Year % 100 ).ToString( "00" );   // anno
+            string dateCode = ( date.Year % 100 ).ToString( "00" );   // anno
 
             switch ( date.Month )                // mese
             {
-                case 1: month += "A"; break;
-                case 2: month += "B"; break;
-                case 3: month += "C"; break;
-                case 4: month += "D"; break;
-                case 5: month += "E"; break;
-                case 6: month += "F"; break;
-                case 7: month += "G"; break;
-                case 8: month += "H"; break;
-                case 9: month += "L"; break;
-                case 10: month += "M"; break;
-                case 11: month += "N"; break;
-                case 12: month += "P"; break;
-                default: month += "Q"; break;
+                case 1: dateCode += "A"; break;
+                case 2: dateCode += "B"; break;
+                case 3: dateCode += "C"; break;
+                case 4: dateCode += "D"; break;
+                case 5: dateCode += "E"; break;
+                case 6: dateCode += "F"; break;
+                case 7: dateCode += "G"; break;
+                case 8: dateCode += "H"; break;
+                case 9: dateCode += "L"; break;
+                case 10: dateCode += "M"; break;
+                case 11: dateCode += "N"; break;
+                case 12: dateCode += "P"; break;
+                default: dateCode += "Q"; break;
             }
 
-            month += date.Day.ToString( "00" ); //giorno
+            dateCode += date.Day.ToString( "00" ); //giorno
 
             string serial = string.Empty;
 
@@ -291,7 +291,7 @@ namespace Rotator
 
             // Joined with "-" rather than the "/" of CertificateNumber, because this ID becomes
             // part of the certificate file name in Save.
-            return serial + "-" + month;
+            return serial + "-" + dateCode;
         }
         #endregion
 

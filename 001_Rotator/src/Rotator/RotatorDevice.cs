@@ -196,35 +196,33 @@ namespace Rotator
 
     public RotatorDevice.VelvirexDeviceType TypeFromSerial(uint s)
     {
-      // The serial is read as decimal digits. num1 is the billions digit, num2 the
-      // hundred-millions digit, num4 the millions digit, num5 the hundred-thousands digit and num6
-      // the ten-thousands digit. For example, 1400110000 gives num1=1, num2=4 and num6=1, which
-      // maps to S_MICRO_L.
-      byte num1 = (byte) (s / 1000000000U);
-      byte num2 = (byte) (s % 1000000000U / 100000000U);
-      byte num4 = (byte) (s % 10000000U / 1000000U);
-      byte num5 = (byte) (s % 1000000U / 100000U);
-      byte num6 = (byte) (s % 100000U / 10000U);
+      // The serial is read as decimal digits. For example, 1400110000 gives billions=1,
+      // hundredMillions=4 and tenThousands=1, which maps to S_MICRO_L.
+      byte billions = (byte) (s / 1000000000U);
+      byte hundredMillions = (byte) (s % 1000000000U / 100000000U);
+      byte millions = (byte) (s % 10000000U / 1000000U);
+      byte hundredThousands = (byte) (s % 1000000U / 100000U);
+      byte tenThousands = (byte) (s % 100000U / 10000U);
       // The hundred-millions digit selects the product family. The billions digit and one lower
       // digit then pick the variant, and unknown digits fall back to a family default.
-      switch (num2)
+      switch (hundredMillions)
       {
         case (byte) 0:
-          switch (num1)
+          switch (billions)
           {
             case (byte) 1:
               return RotatorDevice.VelvirexDeviceType.STERILDISK;
             case (byte) 2:
               return RotatorDevice.VelvirexDeviceType.PASTEURDISK;
             case (byte) 3:
-              return (int) num5 == 0 ? RotatorDevice.VelvirexDeviceType.LDISK : RotatorDevice.VelvirexDeviceType.LDISKHT;
+              return hundredThousands == 0 ? RotatorDevice.VelvirexDeviceType.LDISK : RotatorDevice.VelvirexDeviceType.LDISKHT;
             case (byte) 4:
               return RotatorDevice.VelvirexDeviceType.TCLOG;
             default:
               return RotatorDevice.VelvirexDeviceType.STERILDISK;
           }
         case (byte) 1:
-          switch (num1)
+          switch (billions)
           {
             case (byte) 1:
               return RotatorDevice.VelvirexDeviceType.STERILCYL;
@@ -236,22 +234,22 @@ namespace Rotator
               return RotatorDevice.VelvirexDeviceType.STERILCYL;
           }
         case (byte) 2:
-          switch (num1)
+          switch (billions)
           {
             case (byte) 1:
-              return (int) num4 == 0 ? RotatorDevice.VelvirexDeviceType.STERILCYLRADIO : RotatorDevice.VelvirexDeviceType.S_RADIO;
+              return millions == 0 ? RotatorDevice.VelvirexDeviceType.STERILCYLRADIO : RotatorDevice.VelvirexDeviceType.S_RADIO;
             case (byte) 2:
-              return (int) num4 == 0 ? RotatorDevice.VelvirexDeviceType.PASTEURCYLRADIO : RotatorDevice.VelvirexDeviceType.P_RADIO;
+              return millions == 0 ? RotatorDevice.VelvirexDeviceType.PASTEURCYLRADIO : RotatorDevice.VelvirexDeviceType.P_RADIO;
             default:
               return RotatorDevice.VelvirexDeviceType.STERILCYLRADIO;
           }
         case (byte) 3:
           return RotatorDevice.VelvirexDeviceType.TEMPSTICKRADIO;
         case (byte) 4:
-          switch (num1)
+          switch (billions)
           {
             case (byte) 1:
-              switch (num6)
+              switch (tenThousands)
               {
                 case (byte) 0:
                   return RotatorDevice.VelvirexDeviceType.S_MICRO;
@@ -264,7 +262,7 @@ namespace Rotator
               }
               break;
             case (byte) 2:
-              switch (num6)
+              switch (tenThousands)
               {
                 case (byte) 0:
                   return RotatorDevice.VelvirexDeviceType.P_MICRO;
@@ -277,7 +275,7 @@ namespace Rotator
               }
               break;
             case (byte) 3:
-              switch (num6)
+              switch (tenThousands)
               {
                 case (byte) 1:
                   return RotatorDevice.VelvirexDeviceType.PTMICRO_L;
@@ -294,23 +292,21 @@ namespace Rotator
           // For this family the serial alone is not enough. The low byte of model (8 =
           // MODEL_PIRANI, 7 = MODEL_Rotator05) is checked first, and the hundred-thousands digit 3
           // selects the V variant. That makes the result depend on Link having filled model.
-          return ((int) this.model & (int) byte.MaxValue) == 8 ? RotatorDevice.VelvirexDeviceType.PIRANI : (((int) this.model & (int) byte.MaxValue) != 7 ? ((int) num5 != 3 ? RotatorDevice.VelvirexDeviceType.Rotator : RotatorDevice.VelvirexDeviceType.RotatorV) : ((int) num5 != 3 ? RotatorDevice.VelvirexDeviceType.Rotator05 : RotatorDevice.VelvirexDeviceType.RotatorV05));
+          return (this.model & byte.MaxValue) == RotatorDevice.MODEL_PIRANI ? RotatorDevice.VelvirexDeviceType.PIRANI : ((this.model & byte.MaxValue) != RotatorDevice.MODEL_Rotator05 ? (hundredThousands != 3 ? RotatorDevice.VelvirexDeviceType.Rotator : RotatorDevice.VelvirexDeviceType.RotatorV) : (hundredThousands != 3 ? RotatorDevice.VelvirexDeviceType.Rotator05 : RotatorDevice.VelvirexDeviceType.RotatorV05));
         case (byte) 6:
           return RotatorDevice.VelvirexDeviceType.IT;
         case (byte) 7:
-          switch (num1)
+          switch (billions)
           {
             case (byte) 0:
-              byte num7 = num6;
-              return (int) num7 == 2 ? RotatorDevice.VelvirexDeviceType.RHTEMP80XL : RotatorDevice.VelvirexDeviceType.RHTEMP80;
+              return tenThousands == 2 ? RotatorDevice.VelvirexDeviceType.RHTEMP80XL : RotatorDevice.VelvirexDeviceType.RHTEMP80;
             case (byte) 1:
-              byte num8 = num6;
-              return (int) num8 == 2 ? RotatorDevice.VelvirexDeviceType.RHTEMP125XL : RotatorDevice.VelvirexDeviceType.RHTEMP125;
+              return tenThousands == 2 ? RotatorDevice.VelvirexDeviceType.RHTEMP125XL : RotatorDevice.VelvirexDeviceType.RHTEMP125;
             default:
               return RotatorDevice.VelvirexDeviceType.RHTEMP125;
           }
         case (byte) 8:
-          switch (num1)
+          switch (billions)
           {
             case (byte) 1:
             case (byte) 3:
@@ -321,9 +317,9 @@ namespace Rotator
               return RotatorDevice.VelvirexDeviceType.PASTEURCYLJUMBO;
           }
         case (byte) 9:
-          if (num5 == (byte) 1)
+          if (hundredThousands == 1)
             return RotatorDevice.VelvirexDeviceType.STERILDISKJUMBOFLOAT;
-          switch (num1)
+          switch (billions)
           {
             case (byte) 1:
             case (byte) 3:
@@ -340,10 +336,10 @@ namespace Rotator
 
     private void Init()
     {
-      this.progress = (RotatorProgress) null;
-      this.communication = (communication) null;
-      this.model = (ushort) 0;
-      this.version = (ushort) 0;
+      this.progress = null;
+      this.communication = null;
+      this.model = 0;
+      this.version = 0;
       this.epoch = DateTime.Now;
       this.time = 0U;
       this.flashSize = 0U;
@@ -353,7 +349,7 @@ namespace Rotator
       this.BatteryLevel = double.NaN;
       this.DefaultCalibration();
       this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_NONE;
-      this.BW = (BackgroundWorker) null;
+      this.BW = null;
       this.Mission = new RotatorMission();
     }
 
@@ -366,7 +362,7 @@ namespace Rotator
     {
       this.Init();
       this.model = model;
-      if (((int) model & 1024) == 1024)
+      if ((model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         this.unitCount = 1f;
       else
         this.unitCount = 32768f;
@@ -416,7 +412,7 @@ namespace Rotator
       packetNET_CONNECT packetNetConnect2 = new packetNET_CONNECT();
       if (this.progress != null)
         this.progress.showProgressStart(16);
-      int num = 0;
+      int retries = 0;
       while (true)
       {
         packetNetConnect1.command = (ushort) 0;
@@ -429,11 +425,11 @@ namespace Rotator
         {
           // Up to 17 attempts are made, one per second of timeout. After the 16th retry the last
           // error propagates, and the progress bar is then left started.
-          if (num < 16)
+          if (retries < 16)
           {
             if (this.progress != null)
-              this.progress.showProgress(num);
-            ++num;
+              this.progress.showProgress(retries);
+            ++retries;
           }
           else
             throw ex;
@@ -452,7 +448,7 @@ namespace Rotator
       packetNET_CONNECT packetNetConnect2 = new packetNET_CONNECT();
       if (this.progress != null)
         this.progress.showProgressStart(16);
-      int num1 = 0;
+      int retries = 0;
       while (true)
       {
         packetNetConnect1.command = (ushort) 0;
@@ -463,11 +459,11 @@ namespace Rotator
         }
         catch (error ex)
         {
-          if (num1 < 16)
+          if (retries < 16)
           {
             if (this.progress != null)
-              this.progress.showProgress(num1);
-            ++num1;
+              this.progress.showProgress(retries);
+            ++retries;
           }
           else
             throw ex;
@@ -480,7 +476,7 @@ namespace Rotator
       // Bit 1024 (FLOAT_COUNT) means samples are stored as a small float rather than a fraction of
       // 32768. unitCount must track model every time model changes, or every NTC conversion scales
       // wrongly.
-      if (((int) this.model & 1024) == 1024)
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         this.unitCount = 1f;
       else
         this.unitCount = 32768f;
@@ -554,35 +550,35 @@ namespace Rotator
       packetNET_READ_E2ROM packetNetReadE2Rom1 = new packetNET_READ_E2ROM();
       packetNET_READ_E2ROM packetNetReadE2Rom2 = new packetNET_READ_E2ROM();
       this.E2ROM = new byte[(int) this.e2romSize];
-      ushort num1 = 0;
-      uint num2 = 0;
-      int num3 = 0;
+      ushort sequence = 0;
+      uint address = 0;
+      int timeouts = 0;
       if (this.progress != null)
         this.progress.showProgressStart((int) this.e2romSize);
       try
       {
-        while (num2 < this.e2romSize)
+        while (address < this.e2romSize)
         {
-          packetNetReadE2Rom1.sequence = num1;
+          packetNetReadE2Rom1.sequence = sequence;
           try
           {
             this.communication.exchangePacket(packetNetReadE2Rom1, packetNetReadE2Rom2, 1000U);
-            num3 = 0;
+            timeouts = 0;
             // Each reply carries up to 256 bytes. The copy stops at e2romSize, so a final partial
             // packet fills only what is left.
-            for (int index = 0; index < 256 && num2 < this.e2romSize; ++index)
-              this.E2ROM[(int) num2++] = packetNetReadE2Rom2.content[index];
+            for (int index = 0; index < 256 && address < this.e2romSize; ++index)
+              this.E2ROM[(int) address++] = packetNetReadE2Rom2.content[index];
             if (this.progress != null)
-              this.progress.showProgress((int) num2);
-            ++num1;
+              this.progress.showProgress((int) address);
+            ++sequence;
           }
           catch (errorTIMEOUT ex)
           {
             // Timeouts are counted in a row. A success resets the count to zero, and more than 10
             // in a row ends the read with false while E2ROM stays partly filled.
-            ++num3;
+            ++timeouts;
           }
-          if (num3 > 10)
+          if (timeouts > 10)
             return false;
         }
         this.coeffsFromE2ROM();
@@ -601,40 +597,40 @@ namespace Rotator
       bool flag = false;
       packetNET_WRITE_E2ROM packetNetWriteE2Rom1 = new packetNET_WRITE_E2ROM();
       packetNET_WRITE_E2ROM packetNetWriteE2Rom2 = new packetNET_WRITE_E2ROM();
-      ushort num1 = 0;
-      uint num2 = 0;
-      int num3 = 0;
+      ushort sequence = 0;
+      uint address = 0;
+      int timeouts = 0;
       this.coeffsToE2ROM();
       if (this.progress != null)
         this.progress.showProgressStart((int) this.e2romSize);
       try
       {
-        while (num2 < this.e2romSize)
+        while (address < this.e2romSize)
         {
-          packetNetWriteE2Rom1.sequence = num1;
+          packetNetWriteE2Rom1.sequence = sequence;
           // Writes go in 64-byte chunks (OFS_B1 is used as the chunk length). Bytes past e2romSize
           // are padded with 0xFF.
           for (int index = 0; index < RotatorDevice.OFS_B1; ++index)
           {
-            if (num2 >= this.e2romSize)
+            if (address >= this.e2romSize)
               packetNetWriteE2Rom1.content[index] = byte.MaxValue;
             else
-              packetNetWriteE2Rom1.content[index] = this.E2ROM[(int) num2++];
+              packetNetWriteE2Rom1.content[index] = this.E2ROM[(int) address++];
           }
           try
           {
             this.communication.exchangePacket(packetNetWriteE2Rom1, packetNetWriteE2Rom2, 2000U);
-            num3 = 0;
+            timeouts = 0;
             if (this.progress != null)
-              this.progress.showProgress((int) num2);
-            ++num1;
+              this.progress.showProgress((int) address);
+            ++sequence;
           }
           catch (errorTIMEOUT ex)
           {
             // The chunk is sent again under the same sequence; more than 10 timeouts in a row end
             // the write with false.
-            num2 = (uint) num1 * (uint) RotatorDevice.OFS_B1;
-            if (++num3 > 10)
+            address = (uint) sequence * (uint) RotatorDevice.OFS_B1;
+            if (++timeouts > 10)
               return false;
           }
         }
@@ -659,37 +655,37 @@ namespace Rotator
       packetNET_WRITE_CALIBRATION packetNetWriteCalibration2 = new packetNET_WRITE_CALIBRATION();
       // Calibration uses its own sequence range, 0x55AA to 0x55AD (21930 to 21933). That is four
       // 64-byte chunks, so at most the first 256 bytes of E2ROM are sent.
-      ushort num1 = (ushort) 21930;
-      uint num2 = 0;
-      int num3 = 0;
+      ushort sequence = (ushort) 21930;
+      uint address = 0;
+      int timeouts = 0;
       this.coeffsToE2ROM();
       if (this.progress != null)
         this.progress.showProgressStart(4);
       try
       {
-        while (num2 < this.e2romSize && (int) num1 <= 21933)
+        while (address < this.e2romSize && (int) sequence <= 21933)
         {
-          packetNetWriteCalibration1.sequence = num1;
+          packetNetWriteCalibration1.sequence = sequence;
           for (int index = 0; index < RotatorDevice.OFS_B1; ++index)
           {
-            if (num2 >= this.e2romSize)
+            if (address >= this.e2romSize)
               packetNetWriteCalibration1.content[index] = byte.MaxValue;
             else
-              packetNetWriteCalibration1.content[index] = this.E2ROM[(int) num2++];
+              packetNetWriteCalibration1.content[index] = this.E2ROM[(int) address++];
           }
           try
           {
             this.communication.exchangePacket(packetNetWriteCalibration1, packetNetWriteCalibration2, 2000U);
-            num3 = 0;
+            timeouts = 0;
             if (this.progress != null)
-              this.progress.showProgress((int) num1 - 21930);
-            ++num1;
+              this.progress.showProgress((int) sequence - 21930);
+            ++sequence;
           }
           catch (errorTIMEOUT ex)
           {
             // As in writeE2ROM, the chunk is sent again under the same sequence.
-            num2 = (uint) ((int) num1 - 21930) * (uint) RotatorDevice.OFS_B1;
-            if (++num3 > 10)
+            address = (uint) ((int) sequence - 21930) * (uint) RotatorDevice.OFS_B1;
+            if (++timeouts > 10)
               return false;
           }
         }
@@ -706,12 +702,12 @@ namespace Rotator
     public DIAGNOSTIC getDIAGNOSTIC()
     {
       if (this.E2ROM == null)
-        return (DIAGNOSTIC) null;
+        return null;
       // A zero parallel resistor marks a PT10K calibration. The diagnostic block always starts at
       // E2ROM offset 244.
       if ((double) this.parallelResistor == 0.0)
-        return (DIAGNOSTIC) new DIAGNOSTIC_PT10K(this.E2ROM, 244);
-      if (((int) this.model & 1024) == 1024)
+        return new DIAGNOSTIC_PT10K(this.E2ROM, 244);
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         return new DIAGNOSTIC_NTC_FLOAT(this.E2ROM, 244);
       return new DIAGNOSTIC_NTC(this.E2ROM, 244);
     }
@@ -735,7 +731,7 @@ namespace Rotator
       if (this.isHumyDisk)
         return "RHTemp";
       string str = "Rotator";
-      if (((int) this.model & 1024) == 1024)
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         str += " ER";
       return str;
     }
@@ -746,7 +742,7 @@ namespace Rotator
       {
         if (this.E2ROM == null)
           return 0;
-        return BitConverter.ToUInt32(this.E2ROM, 0);
+        return BitConverter.ToUInt32(this.E2ROM, RotatorDevice.OFS_SERIAL);
       }
       set
       {
@@ -854,13 +850,13 @@ namespace Rotator
     {
       get
       {
-        uint uint32_1 = BitConverter.ToUInt32(this.E2ROM, RotatorDevice.OFS_RECOVER_START);
+        uint recoverStart = BitConverter.ToUInt32(this.E2ROM, RotatorDevice.OFS_RECOVER_START);
         // Erased memory (0xFFFFFFFF) and zero both mean no recovery data. The start time and the
         // rate must both be valid.
-        if ((int) uint32_1 == -1 || (int) uint32_1 == 0)
+        if ((int) recoverStart == -1 || (int) recoverStart == 0)
           return false;
-        uint uint32_2 = BitConverter.ToUInt32(this.E2ROM, RotatorDevice.OFS_RECOVER_RATE);
-        if ((int) uint32_2 == -1 || (int) uint32_2 == 0)
+        uint recoverRate = BitConverter.ToUInt32(this.E2ROM, RotatorDevice.OFS_RECOVER_RATE);
+        if ((int) recoverRate == -1 || (int) recoverRate == 0)
           return false;
         return true;
       }
@@ -898,7 +894,7 @@ namespace Rotator
       this.BatteryLevel = double.NaN;
       // Only models with bit 256 (BATTERY_MEASURE) are asked. For others BatteryLevel stays NaN
       // and the method returns false.
-      if (((int) this.model & 256) == 0)
+      if ((this.model & RotatorDevice.BATTERY_MEASURE) == 0)
         return false;
       packet packet1 = new packet();
       packet packet2 = new packet();
@@ -1154,7 +1150,7 @@ namespace Rotator
       // the field and returns null.
       this.Mission = new RotatorMission();
       if (index == 5)
-        return (RotatorMission) null;
+        return null;
       this.Mission.start = start_mission_rhtempV2_2.start;
       this.Mission.period = start_mission_rhtempV2_2.period;
       this.Mission.flags = start_mission_rhtempV2_2.flags;
@@ -1171,28 +1167,21 @@ namespace Rotator
         this.Mission.averages = start_mission_rhtempV2_2.averages;
         this.Mission.averages2 = this.Mission.averages;
       }
-      RotatorMission rotatorMission;
       if ((int) start_mission_rhtempV2_2.size > 22)
       {
-        rotatorMission = this.Mission;
-        int num1 = 1;
-        rotatorMission.can_stop = num1 != 0;
+        this.Mission.can_stop = true;
       }
       // stop is taken from the reply even for short replies, where the packet's own default
       // applies. can_stop records whether the field was really sent.
       this.Mission.stop = start_mission_rhtempV2_2.stop;
       if ((int) start_mission_rhtempV2_2.size > RotatorDevice.OFS_RC0)
       {
-        rotatorMission = this.Mission;
-        int num1 = 1;
-        rotatorMission.can_trigger = num1 != 0;
+        this.Mission.can_trigger = true;
         this.Mission.checkPeriod = start_mission_rhtempV2_2.checkPeriod;
       }
       if ((int) start_mission_rhtempV2_2.size > 30)
       {
-        rotatorMission = this.Mission;
-        int num1 = 1;
-        rotatorMission.can_start_manually = num1 != 0;
+        this.Mission.can_start_manually = true;
         this.Mission.checkTrigger = start_mission_rhtempV2_2.checkTrigger;
       }
       // A device with no running mission (flags 0) but valid recovery data gets a mission rebuilt
@@ -1203,7 +1192,7 @@ namespace Rotator
         this.Mission.epoch = new DateTime(2000, 1, 1).AddSeconds((double) this.E2RecoverStart);
         this.Mission.start = 0U;
         this.Mission.period = this.E2RecoverRate;
-        this.Mission.flags = (ushort) 16384;
+        this.Mission.flags = RotatorMission.ACQ_FLAG_STOPPED;
       }
       return this.Mission;
     }
@@ -1230,7 +1219,7 @@ namespace Rotator
       }
       this.Mission = new RotatorMission();
       if (index == 5)
-        return (RotatorMission) null;
+        return null;
       this.Mission.start = packetNetStartMission2.start;
       this.Mission.period = packetNetStartMission2.period;
       this.Mission.flags = packetNetStartMission2.flags;
@@ -1244,26 +1233,19 @@ namespace Rotator
       this.Mission.checkPeriod = (ushort) 60;
       if ((int) packetNetStartMission2.size > 26)
         this.Mission.averages = packetNetStartMission2.averages;
-      RotatorMission rotatorMission;
       if ((int) packetNetStartMission2.size > 22)
       {
-        rotatorMission = this.Mission;
-        int num1 = 1;
-        rotatorMission.can_stop = num1 != 0;
+        this.Mission.can_stop = true;
       }
       this.Mission.stop = packetNetStartMission2.stop;
       if ((int) packetNetStartMission2.size > RotatorDevice.OFS_RC0)
       {
-        rotatorMission = this.Mission;
-        int num1 = 1;
-        rotatorMission.can_trigger = num1 != 0;
+        this.Mission.can_trigger = true;
         this.Mission.checkPeriod = packetNetStartMission2.checkPeriod;
       }
       if ((int) packetNetStartMission2.size > 30)
       {
-        rotatorMission = this.Mission;
-        int num1 = 1;
-        rotatorMission.can_start_manually = num1 != 0;
+        this.Mission.can_start_manually = true;
         this.Mission.checkTrigger = packetNetStartMission2.checkTrigger;
       }
       if ((int) this.Mission.flags == 0 && this.can_recover && this.recover_available)
@@ -1271,7 +1253,7 @@ namespace Rotator
         this.Mission.epoch = new DateTime(2000, 1, 1).AddSeconds((double) this.E2RecoverStart);
         this.Mission.start = 0U;
         this.Mission.period = this.E2RecoverRate;
-        this.Mission.flags = (ushort) 16384;
+        this.Mission.flags = RotatorMission.ACQ_FLAG_STOPPED;
       }
       return this.Mission;
     }
@@ -1286,7 +1268,7 @@ namespace Rotator
       }
       catch (Exception ex)
       {
-        return (RotatorRead) null;
+        return null;
       }
       try
       {
@@ -1300,7 +1282,7 @@ namespace Rotator
       catch (Exception ex)
       {
       }
-      return (RotatorRead) null;
+      return null;
     }
 
     public RotatorAccRead getCurrentAccRead()
@@ -1313,34 +1295,23 @@ namespace Rotator
       }
       catch (Exception ex)
       {
-        return (RotatorAccRead) null;
+        return null;
       }
       try
       {
-        RotatorAccRead rotatorOut = packetNetSpotReadAcc2.readMeasures(this); 
-        return rotatorOut;
+        return packetNetSpotReadAcc2.readMeasures(this);
       }
       catch (Exception ex)
       {
       }
-      return (RotatorAccRead) null;
+      return null;
     }
 
     private double celsiusToCountsHelperNTC(double x)
     {
-      double num = (double) this.ntcD;
-      double ntcC = (double) this.ntcC;
-      double val1_1 = x;
-      double val2 = num;
-      double d = ntcC + val1_1 * val2;
-      double ntcB = (double) this.ntcB;
-      double val1_2 = x;
-      double val2_1 = d;
-      double num2 = ntcB + val1_2 * val2_1;
-      double ntcA = (double) this.ntcA;
-      double val1_3 = x;
-      double val2_2 = num2;
-      return ntcA + val1_3 * val2_2;
+      double d = this.ntcC + x * this.ntcD;
+      double num2 = this.ntcB + x * d;
+      return this.ntcA + x * num2;
     }
 
     private float countsToCelsiusNTC(float counts)
@@ -1357,18 +1328,9 @@ namespace Rotator
       // The inverse temperature is a cubic in ln R, evaluated Horner-style: A + B·L + C·L² + D·L³.
       // Subtracting 273.15 gives Celsius.
       double d1 = Math.Log(a);
-      double ntcD = (double) this.ntcD;
-      double val1_1 = d1;
-      double val2_1 = ntcD;
-      double num1 = (double) this.ntcC + val1_1 * val2_1;
-      double ntcB = (double) this.ntcB;
-      double val1_2 = d1;
-      double val2_2 = num1;
-      double num2 = ntcB + val1_2 * val2_2;
-      double ntcA = (double) this.ntcA;
-      double val1_3 = d1;
-      double val2_3 = num2;
-      double num3 = ntcA + val1_3 * val2_3;
+      double num1 = this.ntcC + d1 * this.ntcD;
+      double num2 = this.ntcB + d1 * num1;
+      double num3 = this.ntcA + d1 * num2;
       return (float) (1.0 / num3 - 273.15);
     }
     
@@ -1403,7 +1365,7 @@ namespace Rotator
           // Pirani devices ignore the NTC fields. They read their own coefficient layout from
           // E2ROM on every call.
           Calibration calibration = new Calibration(this.E2ROM);
-          return (float)calibration.ComputeTemerature((ushort)counts);
+          return (float)calibration.ComputeTemperature(counts);
       }
       float a;
       if (this.isHumyDisk)
@@ -1417,11 +1379,11 @@ namespace Rotator
       a = (float) counts;
       // Bit 2048 (DECIMAL_COUNT) stores tenths of a degree offset by 274. So 2940 counts gives
       // 20.0 °C.
-      if (((int) this.model & 2048) == 2048)
+      if ((this.model & RotatorDevice.DECIMAL_COUNT) == RotatorDevice.DECIMAL_COUNT)
         return (float) counts / 10f - 274f;
       // Bit 1024 stores a compact float in the 16 bits. It is converted to a number before the
       // resistance math, which then divides by a unitCount of 1.
-      if (((int) this.model & 1024) == 1024)
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         a = (float) new ZalnoTec.TinyPositiveFloat(counts);
       // PT sensors and a zero parallel resistor both select the polynomial path; only NTC with a
       // parallel resistor uses the logarithmic fit.
@@ -1433,7 +1395,7 @@ namespace Rotator
       if (sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI)
       {
           Calibration calibration = new Calibration(this.E2ROM);
-          return (float)calibration.ComputeTemerature((ushort)counts);
+          return (float)calibration.ComputeTemperature((ushort)counts);
       }
       return sensorFromSerial(this.serial) != RotatorDevice.SENSOR.PT && (double) this.parallelResistor != 0.0 ? this.countsToCelsiusNTC(counts) : this.countsToCelsiusRTD(counts);
     }
@@ -1443,7 +1405,7 @@ namespace Rotator
       if (sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI)
       {
           Calibration calibration = new Calibration(this.E2ROM);
-          return (float)calibration.ComputeTemerature((ushort)counts) + 273.15f;
+          return (float)calibration.ComputeTemperature(counts) + 273.15f;
       }
       float a;
       if (this.isHumyDisk)
@@ -1454,9 +1416,9 @@ namespace Rotator
         return (float) num + 273.15f;
       }
       a = (float) counts;
-      if (((int) this.model & 2048) == 2048)
+      if ((this.model & RotatorDevice.DECIMAL_COUNT) == RotatorDevice.DECIMAL_COUNT)
         return (float) counts / 10f - 274f + 273.15f;
-      if (((int) this.model & 1024) == 1024)
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         a = (float) new ZalnoTec.TinyPositiveFloat(counts);
       return sensorFromSerial(this.serial) != RotatorDevice.SENSOR.PT && (double) this.parallelResistor != 0.0 ? this.countsToCelsiusNTC(a) + 273.15f : this.countsToCelsiusRTD(a) + 273.15f;
     }
@@ -1466,7 +1428,7 @@ namespace Rotator
       if (sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI)
       {
           Calibration calibration = new Calibration(this.E2ROM);
-          return (float)calibration.ComputeTemerature((ushort)counts) + 273.15f;
+          return (float)calibration.ComputeTemperature((ushort)counts) + 273.15f;
       }
       return sensorFromSerial(this.serial) != RotatorDevice.SENSOR.PT && (double) this.parallelResistor != 0.0 ? this.countsToCelsiusNTC(counts) + 273.15f : this.countsToCelsiusRTD(counts) + 273.15f;
     }
@@ -1490,32 +1452,32 @@ namespace Rotator
 
     public double celsiusToCountsNTC(double celsius)
     {
-      double num1 = 1.0 / (celsius + 273.15);
-      double d1 = -10.0;
-      double num2 = 10.0;
+      double target = 1.0 / (celsius + 273.15);
+      double low = -10.0;
+      double high = 10.0;
       // This widens the bracket in steps of 10 in ln R until the target inverse temperature lies
       // between the ends. It assumes the fit is monotonic over that span.
-      while (this.celsiusToCountsHelperNTC(d1) > num1)
-        d1 -= 10.0;
-      while (this.celsiusToCountsHelperNTC(num2) < num1)
-        num2 += 10.0;
+      while (this.celsiusToCountsHelperNTC(low) > target)
+        low -= 10.0;
+      while (this.celsiusToCountsHelperNTC(high) < target)
+        high += 10.0;
       for (int index = 0; index < 1000; ++index)
       {
-        double x = (d1 + num2) / 2.0;
-        if (this.celsiusToCountsHelperNTC(x) < num1)
-          d1 = x;
+        double x = (low + high) / 2.0;
+        if (this.celsiusToCountsHelperNTC(x) < target)
+          low = x;
         else
-          num2 = x;
+          high = x;
         // Bisection stops at a width of 1e-6 in ln R, or after 1000 halvings.
-        if (num2 - d1 < 1E-06)
+        if (high - low < 1E-06)
           break;
       }
-      double x1 = (d1 + num2) / 2.0;
-      double num3 = Math.Exp(x1);
+      double lnR = (low + high) / 2.0;
+      double r = Math.Exp(lnR);
       // The parallel resistor is added back and the result is scaled to counts. This is the
       // inverse of countsToCelsiusNTC. With a parallel resistor of 0, 1/0 gives infinity and the
       // result is 0.
-      return 1.0 / (1.0 / num3 + 1.0 / (double) this.parallelResistor) / (double) this.comparisonResistor * (double) this.unitCount;
+      return 1.0 / (1.0 / r + 1.0 / (double) this.parallelResistor) / (double) this.comparisonResistor * (double) this.unitCount;
     }
 
     public double celsiusToCountsRTD(double celsius)
@@ -1530,7 +1492,7 @@ namespace Rotator
 
     private void DefaultCalibration()
     {
-      if (((int) this.model & 1024) == 1024)
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         this.unitCount = 1f;
       else
         this.unitCount = 32768f;
@@ -1773,7 +1735,7 @@ namespace Rotator
       try
       {
         // Bit 512 (HI_SPEED) chooses the fast path, but only on an RS232HD port.
-        if (((int) this.model & 512) != 0 && this.communication.getReaderPort() is deviceRS232HD)
+        if ((this.model & RotatorDevice.HI_SPEED) != 0 && this.communication.getReaderPort() is deviceRS232HD)
           this.fastDownload();
         else
           this.slowDownload();
@@ -1833,7 +1795,7 @@ namespace Rotator
       get
       {
         // The low 4 bits of model carry the family: 3 is RHTemp, 9 is IncliDisk.
-        return ((int) this.model & 15) == 3;
+        return (this.model & 15) == RotatorDevice.MODEL_HUMYDISK;
       }
     }
 
@@ -1841,7 +1803,7 @@ namespace Rotator
     {
       get
       {
-        return ((int) this.model & 15) == 9;
+        return (this.model & 15) == RotatorDevice.MODEL_INCLIDISK;
       }
     }
 
@@ -1855,8 +1817,8 @@ namespace Rotator
     private double evalPolyInverse(double[] C, double y)
     {
       double[] CD = new double[C.Length - 1];
-      Func<double, double> f = (Func<double, double>)(x => ZalnoTec.PT100Fit.evalPoly(C, x) - y);
-      Func<double, double> fd = (Func<double, double>)(x => ZalnoTec.PT100Fit.evalPoly(CD, x));
+      Func<double, double> f = x => ZalnoTec.PT100Fit.evalPoly(C, x) - y;
+      Func<double, double> fd = x => ZalnoTec.PT100Fit.evalPoly(CD, x);
       for (int index = 0; index < CD.Length; ++index)
         CD[index] = C[index + 1] * (double) (index + 1);
       double root;
@@ -1918,9 +1880,8 @@ namespace Rotator
       {
         float num2 = this.B0 + this.B1 * t;
         float num3 = (float) ((double) this.A0 + (double) this.A1 * (double) t + (double) this.A2 * (double) t * (double) t + (double) this.A3 * (double) t * ((double) t * (double) t) + ((double) num2 + (double) this.B2 * (double) t * (double) t) * (double) c + ((double) this.C0 + (double) this.C1 * (double) t) * (double) c * (double) c);
-        double val1 = (double) num3;
-        if (!double.IsNaN(val1))
-          num1 = (double) num3;
+        if (!double.IsNaN(num3))
+          num1 = num3;
       }
       if (num1 > 100.0)
         num1 = 100.0;
@@ -1932,10 +1893,10 @@ namespace Rotator
       try
       {
         double d1 = Math.Log(P / 1000.0);
-        // This is a three-constant vapour-pressure fit in ln(P/1000), the same as T4P_A to T4P_C,
-        // in Kelvin shifted to Celsius. Math.Log does not throw, so nonpositive P gives NaN or
+        // This is a three-constant vapour-pressure fit in ln(P/1000), T4P_A to T4P_C, in Kelvin
+        // shifted to Celsius. Math.Log does not throw, so nonpositive P gives NaN or
         // infinity, not 0.
-        return 42.6776 + -3892.7 / (d1 + -9.48654) - 273.15;
+        return RotatorDevice.T4P_A + RotatorDevice.T4P_B / (d1 + RotatorDevice.T4P_C) - 273.15;
       }
       catch (Exception ex)
       {
@@ -1958,47 +1919,47 @@ namespace Rotator
           // 6..2 of byte 3 plus bit 2 of byte 0 form the first axis; the lower bits hold the other
           // two axes, so the bit masks must stay in step with the packing used in getAccReading
           // and readMeasures.
-          int num1 = ((int) this.FLASH[index + 3] & 124) >> 1 | ((int) this.FLASH[index] & 4) >> 2;
+          int rawX = ((int) this.FLASH[index + 3] & 124) >> 1 | ((int) this.FLASH[index] & 4) >> 2;
           // The field is 6-bit two's complement. OFS_RC1 (32) is reused as the sign bit and OFS_B1
           // (64) as the wrap, so a raw 33 becomes 33 - 64 = -31. Changing either offset constant
           // silently changes this decoding.
-          if ((num1 & RotatorDevice.OFS_RC1) != 0)
-            num1 -= RotatorDevice.OFS_B1;
-          int num2 = ((int) this.FLASH[index + 3] & 3) << 4 | ((int) this.FLASH[index + 2] & 224) >> 4 | ((int) this.FLASH[index] & 2) >> 1;
-          if ((num2 & RotatorDevice.OFS_RC1) != 0)
-            num2 -= RotatorDevice.OFS_B1;
-          int num3 = ((int) this.FLASH[index + 2] & 31) << 1 | (int) this.FLASH[index] & 1;
-          if ((num3 & RotatorDevice.OFS_RC1) != 0)
-            num3 -= RotatorDevice.OFS_B1;
+          if ((rawX & RotatorDevice.OFS_RC1) != 0)
+            rawX -= RotatorDevice.OFS_B1;
+          int rawY = ((int) this.FLASH[index + 3] & 3) << 4 | ((int) this.FLASH[index + 2] & 224) >> 4 | ((int) this.FLASH[index] & 2) >> 1;
+          if ((rawY & RotatorDevice.OFS_RC1) != 0)
+            rawY -= RotatorDevice.OFS_B1;
+          int rawZ = ((int) this.FLASH[index + 2] & 31) << 1 | (int) this.FLASH[index] & 1;
+          if ((rawZ & RotatorDevice.OFS_RC1) != 0)
+            rawZ -= RotatorDevice.OFS_B1;
           // The divisor is 256000 / 2^13 = 31.25, so a raw field of 31 gives 0.992 and -31 gives
           // -0.992. That keeps each axis within about plus or minus one unit.
-          double num4 = 256000.0 / Math.Pow(2.0, 13.0);
-          double num5 = (double) num1 / num4;
-          double num6 = (double) num2 / num4;
-          double num7 = (double) num3 / num4;
-          table[index / 4, 0] = num5;
-          table[index / 4, 1] = num6;
-          table[index / 4, 2] = num7;
+          double scale = 256000.0 / Math.Pow(2.0, 13.0);
+          double x = (double) rawX / scale;
+          double y = (double) rawY / scale;
+          double z = (double) rawZ / scale;
+          table[index / 4, 0] = x;
+          table[index / 4, 1] = y;
+          table[index / 4, 2] = z;
         }
-        double val1_1 = 0.0;
-        double val1_2 = 0.0;
-        double val1_3 = 0.0;
+        double maxX = 0.0;
+        double maxY = 0.0;
+        double maxZ = 0.0;
         // The maximum scan stops at the first all-zero row. That works as an end marker only
         // because rows after the erased record were never filled.
         for (int index = 0; index < table.GetLength(0) && (table[index, 0] != 0.0 || table[index, 1] != 0.0 || table[index, 2] != 0.0); ++index)
         {
-          if (Math.Abs(table[index, 0]) > val1_1)
-            val1_1 = Math.Abs(table[index, 0]);
-          if (Math.Abs(table[index, 1]) > val1_2)
-            val1_2 = Math.Abs(table[index, 1]);
-          if (Math.Abs(table[index, 2]) > val1_3)
-            val1_3 = Math.Abs(table[index, 2]);
+          if (Math.Abs(table[index, 0]) > maxX)
+            maxX = Math.Abs(table[index, 0]);
+          if (Math.Abs(table[index, 1]) > maxY)
+            maxY = Math.Abs(table[index, 1]);
+          if (Math.Abs(table[index, 2]) > maxZ)
+            maxZ = Math.Abs(table[index, 2]);
         }
         // On a tie no strict winner exists, so the last axis is chosen. The result is cached in
         // selectedAxis and recomputed only while it is still -1.
-        if (val1_1 > val1_2 && val1_1 > val1_3)
+        if (maxX > maxY && maxX > maxZ)
           this.selectedAxis = 0;
-        else if (val1_2 > val1_1 && val1_2 > val1_3)
+        else if (maxY > maxX && maxY > maxZ)
           this.selectedAxis = 1;
         else
           this.selectedAxis = 2;
@@ -2010,19 +1971,17 @@ namespace Rotator
     {
       // This keeps n*4+4 below the length, so the final record slot is never returned.
       if (this.FLASH == null || (long) (n * 4U + 4U) >= (long) this.FLASH.Length)
-        return (RotatorAcc) null;
+        return null;
       // A record's time is epoch + start + period * n seconds. With start 0 and period 30, record
       // 4 lands two minutes after the epoch.
       DateTime dateTime = this.Mission.epoch.AddSeconds((double) (this.Mission.start + this.Mission.period * n));
-      uint num1 = n * 4U;
-      ushort num2 = (ushort) this.FLASH[(int) num1 + 1];
-      ushort num3 = (ushort) ((uint) num2 << 8 | (uint) this.FLASH[(int) num1]);
-      ushort num4 = (ushort) this.FLASH[2 + (int) num1 + 1];
-      ushort num5 = (ushort) ((uint) num4 << 8 | (uint) this.FLASH[2 + (int)num1]);
+      uint offset = n * 4U;
+      ushort word1 = (ushort) ((uint) this.FLASH[(int) offset + 1] << 8 | (uint) this.FLASH[(int) offset]);
+      ushort word2 = (ushort) ((uint) this.FLASH[2 + (int) offset + 1] << 8 | (uint) this.FLASH[2 + (int) offset]);
       // Both words being 0xFFFF marks erased flash, which is the end of the recording.
-      if ((int) num3 == (int) ushort.MaxValue && (int) num5 == (int) ushort.MaxValue)
-        return (RotatorAcc) null;
-      ushort num6 = 0;
+      if (word1 == ushort.MaxValue && word2 == ushort.MaxValue)
+        return null;
+      ushort tempCounts = 0;
       if (this.isIncliDisk)
       {
         // Rotation counts are built once for the whole recording and then cached. Each entry is
@@ -2034,51 +1993,51 @@ namespace Rotator
           {
             if ((int) this.FLASH[index] == (int) byte.MaxValue && (int) this.FLASH[index + 1] == (int) byte.MaxValue && ((int) this.FLASH[index + 2] == (int) byte.MaxValue && (int) this.FLASH[index + 3] == (int) byte.MaxValue))
               break;
-            int num7 = ((int) this.FLASH[index + 3] & 124) >> 1 | ((int) this.FLASH[index] & 4) >> 2;
-            if ((num7 & RotatorDevice.OFS_RC1) != 0)
-              num7 -= RotatorDevice.OFS_B1;
-            int num8 = ((int) this.FLASH[index + 3] & 3) << 4 | ((int) this.FLASH[index + 2] & 224) >> 4 | ((int) this.FLASH[index] & 2) >> 1;
-            if ((num8 & RotatorDevice.OFS_RC1) != 0)
-              num8 -= RotatorDevice.OFS_B1;
-            int num9 = ((int) this.FLASH[index + 2] & 31) << 1 | (int) this.FLASH[index] & 1;
-            if ((num9 & RotatorDevice.OFS_RC1) != 0)
-              num9 -= RotatorDevice.OFS_B1;
-            double num10 = 256000.0 / Math.Pow(2.0, 13.0);
+            int rawX = ((int) this.FLASH[index + 3] & 124) >> 1 | ((int) this.FLASH[index] & 4) >> 2;
+            if ((rawX & RotatorDevice.OFS_RC1) != 0)
+              rawX -= RotatorDevice.OFS_B1;
+            int rawY = ((int) this.FLASH[index + 3] & 3) << 4 | ((int) this.FLASH[index + 2] & 224) >> 4 | ((int) this.FLASH[index] & 2) >> 1;
+            if ((rawY & RotatorDevice.OFS_RC1) != 0)
+              rawY -= RotatorDevice.OFS_B1;
+            int rawZ = ((int) this.FLASH[index + 2] & 31) << 1 | (int) this.FLASH[index] & 1;
+            if ((rawZ & RotatorDevice.OFS_RC1) != 0)
+              rawZ -= RotatorDevice.OFS_B1;
+            double scale = 256000.0 / Math.Pow(2.0, 13.0);
             // Temperature counts are the upper 13 bits of the first 16-bit word: byte 1 shifted
             // left by 5, joined with bits 7..3 of byte 0. The low 3 bits of byte 0 carry
             // acceleration bits.
-            num6 = (ushort) ((uint) this.FLASH[index + 1] << 5 | (uint) this.FLASH[index] >> 3);
+            tempCounts = (ushort) ((uint) this.FLASH[index + 1] << 5 | (uint) this.FLASH[index] >> 3);
             // A zero temperature field means the record carries no fresh acceleration sample. The
             // previous row's axes are copied instead, so the cumulative angle does not jump.
-            if ((int) num6 != 0)
+            if (tempCounts != 0)
             {
-              double num11 = (double) num7 / num10;
-              double num12 = (double) num8 / num10;
-              double num13 = (double) num9 / num10;
+              double x = (double) rawX / scale;
+              double y = (double) rawY / scale;
+              double z = (double) rawZ / scale;
               // The data array has 99999 rows. A recording with more 4-byte records than that
               // overruns it, so the FLASH size bounds how far this loop can go.
-              this.data[index / 4, 0] = num11;
-              this.data[index / 4, 1] = num12;
-              this.data[index / 4, 2] = num13;
+              this.data[index / 4, 0] = x;
+              this.data[index / 4, 1] = y;
+              this.data[index / 4, 2] = z;
               // Rotation is rebuilt over the shared data table each time. It walks rows until the
               // first all-zero row, so the value is the angle accumulated up to this record.
               // Dividing by 2π turns radians into full turns.
-              this.rotations.Add(new Rotation(this.data).CountRotarionsC() / (2.0 * Math.PI));
+              this.rotations.Add(new Rotation(this.data).CountRotationsC() / (2.0 * Math.PI));
             }
             else
             {
               this.data[index / 4, 0] = this.data[(index - 4) / 4, 0];
               this.data[index / 4, 1] = this.data[(index - 4) / 4, 1];
               this.data[index / 4, 2] = this.data[(index - 4) / 4, 2];
-              this.rotations.Add(new Rotation(this.data).CountRotarionsC() / (2.0 * Math.PI));
+              this.rotations.Add(new Rotation(this.data).CountRotationsC() / (2.0 * Math.PI));
             }
           }
         }
-        num6 = (ushort) ((uint) this.FLASH[(int) num1 + 1] << 5 | (uint) this.FLASH[(int) num1] >> 3);
-        float counts = (float) num6 * this.slope + this.intercept;
+        tempCounts = (ushort) ((uint) this.FLASH[(int) offset + 1] << 5 | (uint) this.FLASH[(int) offset] >> 3);
+        float temperature = (float) tempCounts * this.slope + this.intercept;
         // The temperature is a linear map of the 13-bit counts: counts * slope + intercept. Both
         // values come from E2ROM offsets 8 and 4.
-        return new RotatorAcc(dateTime, (double) this.rotations[(int) num1 / 4], this.data[(int) num1 / 4, 0], this.data[(int) num1 / 4, 1], this.data[(int) num1 / 4, 2], (double) counts);
+        return new RotatorAcc(dateTime, this.rotations[(int) offset / 4], this.data[(int) offset / 4, 0], this.data[(int) offset / 4, 1], this.data[(int) offset / 4, 2], (double) temperature);
       }
       // Devices that are not IncliDisk get a reading made only of NaN, stamped with the current
       // time. Callers can't tell it apart by a null check.
@@ -2088,32 +2047,30 @@ namespace Rotator
     public RotatorLog getLoggedReading(uint n)
     {
       if (this.FLASH == null || (long) (n * 4U + 4U) >= (long) this.FLASH.Length)
-        return (RotatorLog) null;
+        return null;
       DateTime dateTime = this.Mission.epoch.AddSeconds((double) (this.Mission.start + this.Mission.period * n));
-      uint num1 = n * 4U;
-      ushort num2 = (ushort) this.FLASH[(int) num1 + 1];
-      ushort num3 = (ushort) ((uint) num2 << 8 | (uint) this.FLASH[(int) num1]);
-      ushort num4 = (ushort) this.FLASH[2 + (int) num1 + 1];
-      ushort num5 = (ushort) ((uint) num4 << 8 | (uint) this.FLASH[2 + (int) num1]);
-      if ((int) num3 == (int) ushort.MaxValue && (int) num5 == (int) ushort.MaxValue)
-        return (RotatorLog) null;
+      uint offset = n * 4U;
+      ushort tc = (ushort) ((uint) this.FLASH[(int) offset + 1] << 8 | (uint) this.FLASH[(int) offset]);
+      ushort pc = (ushort) ((uint) this.FLASH[2 + (int) offset + 1] << 8 | (uint) this.FLASH[2 + (int) offset]);
+      if (tc == ushort.MaxValue && pc == ushort.MaxValue)
+        return null;
       if (this.isHumyDisk)
       {
-        double num6 = this.HYTCount2Celsius(num3);
-        if (this.serial / 1000000000U == 0U && num6 > 90.0)
-          num6 = 90.0;
+        double celsius = this.HYTCount2Celsius(tc);
+        if (this.serial / 1000000000U == 0U && celsius > 90.0)
+          celsius = 90.0;
         // The humidity fit receives temperature in Kelvin.
-        return new RotatorLog(dateTime, num6, this.HYTCount2RH(num5, (float) (num6 + 273.149993896484)), num3, num5);
+        return new RotatorLog(dateTime, celsius, this.HYTCount2RH(pc, (float) (celsius + 273.149993896484)), tc, pc);
       }
-      return new RotatorLog(dateTime, (double) this.countsToCelsius((ushort) num3), (double) this.countsToPascal((float) num5, sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI ? (float) num3 : this.countsToKelvin((ushort) num3)), num3, num5);
+      return new RotatorLog(dateTime, (double) this.countsToCelsius(tc), (double) this.countsToPascal((float) pc, sensorFromSerial(this.serial) == RotatorDevice.SENSOR.PIRANI ? (float) tc : this.countsToKelvin(tc)), tc, pc);
     }
 
     public RotatorStat GetStat(DateTime From, DateTime To)
     {
       if (To <= From)
-        return (RotatorStat) null;
+        return null;
       RotatorStat rotatorStat = new RotatorStat();
-      RotatorLog loggedReading = (RotatorLog) null;
+      RotatorLog loggedReading = null;
       uint n1 = 0;
       while (true)
       {
@@ -2126,10 +2083,10 @@ namespace Rotator
           break;
       }
       if (loggedReading == null)
-        return (RotatorStat) null;
+        return null;
       rotatorStat.FirstOn = loggedReading.When;
-      double num1 = 0.0;
-      double num3 = 0.0;
+      double sumTCount = 0.0;
+      double sumPCount = 0.0;
       while (loggedReading.When < To)
       {
         rotatorStat.LastOn = loggedReading.When;
@@ -2144,21 +2101,21 @@ namespace Rotator
         if (rotatorStat.MaxP < loggedReading.P)
           rotatorStat.MaxP = loggedReading.P;
         // Pressure is divided by 1000 here, and Temperature4Pressure divides again.
-        double num4 = RotatorDevice.Temperature4Pressure(loggedReading.P / 1000.0);
-        rotatorStat.AvgTT += num4;
-        if (rotatorStat.MinTT > num4)
-          rotatorStat.MinTT = num4;
-        if (rotatorStat.MaxTT < num4)
-          rotatorStat.MaxTT = num4;
-        float val1_1 = loggedReading.TC;
-        if (((int) this.model & 1024) == 1024)
-          val1_1 = (float) new ZalnoTec.TinyPositiveFloat(loggedReading.TC);
-        num1 += (double) val1_1;
-        num3 += (double) loggedReading.PC;
-        if ((double) rotatorStat.MinTCount > (double) val1_1)
-          rotatorStat.MinTCount = val1_1;
-        if ((double) rotatorStat.MaxTCount < (double) val1_1)
-          rotatorStat.MaxTCount = val1_1;
+        double tt = RotatorDevice.Temperature4Pressure(loggedReading.P / 1000.0);
+        rotatorStat.AvgTT += tt;
+        if (rotatorStat.MinTT > tt)
+          rotatorStat.MinTT = tt;
+        if (rotatorStat.MaxTT < tt)
+          rotatorStat.MaxTT = tt;
+        float tCount = loggedReading.TC;
+        if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
+          tCount = (float) new ZalnoTec.TinyPositiveFloat(loggedReading.TC);
+        sumTCount += (double) tCount;
+        sumPCount += (double) loggedReading.PC;
+        if ((double) rotatorStat.MinTCount > (double) tCount)
+          rotatorStat.MinTCount = tCount;
+        if ((double) rotatorStat.MaxTCount < (double) tCount)
+          rotatorStat.MaxTCount = tCount;
         if ((int) rotatorStat.MinPCount > (int) loggedReading.PC)
           rotatorStat.MinPCount = loggedReading.PC;
         if ((int) rotatorStat.MaxPCount < (int) loggedReading.PC)
@@ -2174,8 +2131,8 @@ namespace Rotator
         rotatorStat.AvgT /= (double) rotatorStat.LogCount;
         rotatorStat.AvgP /= (double) rotatorStat.LogCount;
         rotatorStat.AvgTT /= (double) rotatorStat.LogCount;
-        rotatorStat.AvgTCount = (float) (num1 / (double) rotatorStat.LogCount);
-        rotatorStat.AvgPCount = (ushort) (num3 / (double) rotatorStat.LogCount);
+        rotatorStat.AvgTCount = (float) (sumTCount / (double) rotatorStat.LogCount);
+        rotatorStat.AvgPCount = (ushort) (sumPCount / (double) rotatorStat.LogCount);
         // MidOn holds the window length as a DateTime counted from year one. It is not a midpoint
         // time.
         rotatorStat.MidOn = new DateTime((rotatorStat.LastOn - rotatorStat.FirstOn).Ticks);
@@ -2195,7 +2152,7 @@ namespace Rotator
         return "";
       }
       string path;
-      Stream stream = (Stream) null;
+      Stream stream = null;
       try
       {
         if(!isIncliDisk)
@@ -2204,7 +2161,7 @@ namespace Rotator
             path = dir + Path.DirectorySeparatorChar + serial + "-" + Mission.epoch.ToString("yyyyMMddHHmmss") + ".XYZ";
 
         // OpenWrite does not truncate, so bytes from a longer old file remain past the new data.
-        stream = (Stream) System.IO.File.OpenWrite(path);
+        stream = System.IO.File.OpenWrite(path);
         byte[] bytes1 = BitConverter.GetBytes(this.model);
         stream.Write(bytes1, 0, bytes1.Length);
         byte[] bytes2 = BitConverter.GetBytes(this.version);
@@ -2321,7 +2278,7 @@ namespace Rotator
 
     public bool Load(string fn)
     {
-      Stream ins = (Stream) System.IO.File.OpenRead(fn);
+      Stream ins = System.IO.File.OpenRead(fn);
       // On a header failure the stream is left open.
       if (!this.LoadHeader(ins))
         return false;
@@ -2338,7 +2295,7 @@ namespace Rotator
       ins.Read(this.FLASH, 0, this.FLASH.Length);
       ins.Close();
       this.coeffsFromE2ROM();
-      if (((int) this.model & 1024) == 1024)
+      if ((this.model & RotatorDevice.FLOAT_COUNT) == RotatorDevice.FLOAT_COUNT)
         this.unitCount = 1f;
       else
         this.unitCount = 32768f;
@@ -2364,29 +2321,29 @@ namespace Rotator
       public RotatorAccRead readMeasures(RotatorDevice d)
       {
         RotatorAccRead rotatorAccRead = new RotatorAccRead();
-        byte num1 = (byte) this.error1;
+        byte b2 = (byte) this.error1;
         // The spot-read packet carries the same 4-byte layout as a flash record. The low byte of
         // error1 stands in for byte 2, its high byte for byte 3, and value1 for bytes 0 and 1. The
         // decoding below must match SelectAxis bit for bit.
-        byte num2 = (byte) ((uint) this.error1 >> 8);
-        uint num3 = (uint) this.value1;
-        byte num4 = (byte) num3;
-        byte num5 = (byte) (num3 >> 8);
-        ushort num6 = (ushort) ((uint) num5 << 5 | (uint) num4 >> 3);
-        int num7 = ((int) num2 & 124) >> 1 | ((int) num4 & 4) >> 2;
-        if ((num7 & RotatorDevice.OFS_RC1) != 0)
-          num7 -= RotatorDevice.OFS_B1;
-        int num8 = ((int) num2 & 3) << 4 | ((int) num1 & 224) >> 4 | ((int) num4 & 2) >> 1;
-        if ((num8 & RotatorDevice.OFS_RC1) != 0)
-          num8 -= RotatorDevice.OFS_B1;
-        int num9 = ((int) num1 & 31) << 1 | (int) num4 & 1;
-        if ((num9 & RotatorDevice.OFS_RC1) != 0)
-          num9 -= RotatorDevice.OFS_B1;
-        double num10 = 256000.0 / Math.Pow(2.0, 13.0);
-        rotatorAccRead.temp = (float) num6 * d.slope + d.intercept;
-        rotatorAccRead.accX = (double) num7 / num10;
-        rotatorAccRead.accY = (double) num8 / num10;
-        rotatorAccRead.accZ = (double) num9 / num10;
+        byte b3 = (byte) ((uint) this.error1 >> 8);
+        uint word = (uint) this.value1;
+        byte b0 = (byte) word;
+        byte b1 = (byte) (word >> 8);
+        ushort tempCounts = (ushort) ((uint) b1 << 5 | (uint) b0 >> 3);
+        int rawX = ((int) b3 & 124) >> 1 | ((int) b0 & 4) >> 2;
+        if ((rawX & RotatorDevice.OFS_RC1) != 0)
+          rawX -= RotatorDevice.OFS_B1;
+        int rawY = ((int) b3 & 3) << 4 | ((int) b2 & 224) >> 4 | ((int) b0 & 2) >> 1;
+        if ((rawY & RotatorDevice.OFS_RC1) != 0)
+          rawY -= RotatorDevice.OFS_B1;
+        int rawZ = ((int) b2 & 31) << 1 | (int) b0 & 1;
+        if ((rawZ & RotatorDevice.OFS_RC1) != 0)
+          rawZ -= RotatorDevice.OFS_B1;
+        double scale = 256000.0 / Math.Pow(2.0, 13.0);
+        rotatorAccRead.temp = (float) tempCounts * d.slope + d.intercept;
+        rotatorAccRead.accX = (double) rawX / scale;
+        rotatorAccRead.accY = (double) rawY / scale;
+        rotatorAccRead.accZ = (double) rawZ / scale;
         // error2 here holds a status byte instead of an error code.
         rotatorAccRead.done = (byte) this.error2;
         return rotatorAccRead;
@@ -2401,7 +2358,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 20)
             return double.NaN;
-          return (double) BitConverter.ToSingle(this.raw, 16);
+          return (double) BitConverter.ToSingle(this.raw, Calibration.OFS_A0);
         }
       }
 
@@ -2411,7 +2368,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 24)
             return double.NaN;
-          return (double) BitConverter.ToSingle(this.raw, 20);
+          return (double) BitConverter.ToSingle(this.raw, Calibration.OFS_A1);
         }
       }
 
@@ -2421,7 +2378,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 28)
             return double.NaN;
-          return (double) BitConverter.ToSingle(this.raw, 24);
+          return (double) BitConverter.ToSingle(this.raw, Calibration.OFS_A2);
         }
       }
 
@@ -2431,7 +2388,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 32)
             return double.NaN;
-          return (double) BitConverter.ToSingle(this.raw, 28);
+          return (double) BitConverter.ToSingle(this.raw, Calibration.OFS_A3);
         }
       }
 
@@ -2480,7 +2437,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 8)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 4);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_PIRANI_20DEG);
         }
       }
 
@@ -2490,7 +2447,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 12)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 8);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_REF_20DEG);
         }
       }
 
@@ -2500,7 +2457,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 16)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 12);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_CONT_PER_DEG);
         }
       }
 
@@ -2511,7 +2468,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 36)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 32);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_P0);
         }
       }
 
@@ -2521,7 +2478,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 40)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 36);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_P1);
         }
       }
 
@@ -2531,7 +2488,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 44)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 40);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_P2);
         }
       }
 
@@ -2541,7 +2498,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 48)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 44);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_P3);
         }
       }
 
@@ -2551,7 +2508,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 52)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 48);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_P4);
         }
       }
 
@@ -2561,7 +2518,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 56)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 52);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_LPS0);
         }
       }
 
@@ -2571,7 +2528,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 60)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 56);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_LPS1);
         }
       }
 
@@ -2581,7 +2538,7 @@ namespace Rotator
         {
           if (this.raw == null || this.raw.Length < 64)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 60);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_LPS2);
         }
       }
 
@@ -2592,11 +2549,11 @@ namespace Rotator
           // OFS_B2 (68) is the length needed to hold the float at offset 64.
           if (this.raw == null || this.raw.Length < RotatorDevice.OFS_B2)
             return double.NaN;
-          return (double)BitConverter.ToSingle(this.raw, 64);
+          return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_LPS3);
         }
       }
 
-      public double ComputeTemerature(ushort ADC_temp)
+      public double ComputeTemperature(ushort ADC_temp)
       {
         double result;
         // Temperature is a cubic in ADC / 65536.
@@ -2689,12 +2646,12 @@ namespace Rotator
       {
         int axis = 0;
 
-        double val2 = 0;
+        double max = 0;
         for (int i = 0; i < 3; i++)
         {
-          if (Math.Abs(table[k, i]) > val2)
+          if (Math.Abs(table[k, i]) > max)
           {
-            val2 = Math.Abs(table[k, i]);
+            max = Math.Abs(table[k, i]);
             axis = i;
           }
         }
@@ -2705,22 +2662,22 @@ namespace Rotator
       public static void NormalizeAcceleration(double[] values)
       {
         // An all-zero vector divides by zero into NaN. Callers stop before zero rows.
-        double val1 = Math.Sqrt(values[0] * values[0] + values[1] * values[1] + values[2] * values[2]);
-        values[0] /= val1;
-        values[1] /= val1;
-        values[2] /= val1;
+        double norm = Math.Sqrt(values[0] * values[0] + values[1] * values[1] + values[2] * values[2]);
+        values[0] /= norm;
+        values[1] /= norm;
+        values[2] /= norm;
       }
 
       public static void CorrectAcceleration(double[] values)
       {
         // Components within ±0.13 are set to zero and those beyond ±0.99 to ±1.
-        double val1 = 1.3e-1;
+        double threshold = 1.3e-1;
 
-        if (values[0] > -val1 && values[0] < val1)
+        if (values[0] > -threshold && values[0] < threshold)
           values[0] = 0;
-        if (values[1] > -val1 && values[1] < val1)
+        if (values[1] > -threshold && values[1] < threshold)
           values[1] = 0;
-        if (values[2] > -val1 && values[2] < val1)
+        if (values[2] > -threshold && values[2] < threshold)
           values[2] = 0;
 
         if (values[0] > 9.9e-1) values[0] = 1;
@@ -2733,16 +2690,16 @@ namespace Rotator
 
       public double ComputeCentralAngle(double[] point1, double[] point2)
       {
-        double val3 = Math.Sqrt(Math.Pow(point2[0] - point1[0], 2) + Math.Pow(point2[1] - point1[1], 2) + Math.Pow(point2[2] - point1[2], 2));
+        double chord = Math.Sqrt(Math.Pow(point2[0] - point1[0], 2) + Math.Pow(point2[1] - point1[1], 2) + Math.Pow(point2[2] - point1[2], 2));
         // On the unit sphere a chord of length d spans the angle 2·asin(d/2). A chord of √2 gives
         // π/2.
-        double val2 = Math.Asin(val3 / 2);
-        val2 = 2 * val2;
+        double angle = Math.Asin(chord / 2);
+        angle = 2 * angle;
 
-        return val2;
+        return angle;
       }
 
-      public double CountRotarionsC()
+      public double CountRotationsC()
       {
         int k = 0;
         // Rows are read until the first all-zero row, which ends the recording.
@@ -2779,7 +2736,7 @@ namespace Rotator
             return rotationAngle;
       }
 
-      public int CountRotarionsB(int j)
+      public int CountRotationsB(int j)
       {
         state = States.zero;
         for (int k = 0; k < table.GetLength(0); k++)

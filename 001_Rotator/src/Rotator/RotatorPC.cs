@@ -291,7 +291,7 @@ namespace Rotator
             // can give A<B, B<C but C<A by pressure), so sorting mixed lists may give an unstable
             // order.
             if (Math.Abs(f.AvgT - this.AvgT) > 5)
-                return this.AvgT.CompareTo(((RotatorStat)obj).AvgT);
+                return this.AvgT.CompareTo(f.AvgT);
             return this.AvgP.CompareTo(f.AvgP);
         }
 

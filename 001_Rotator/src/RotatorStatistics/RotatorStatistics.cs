@@ -74,7 +74,7 @@ namespace RotatorStatistics
 
                 // Only the low four bits of model select the device type; 3 means the second row
                 // holds humidity in %RH and has no computed temperature row.
-                if ((model & 15) == 3)
+                if ((model & 15) == Rotator.RotatorDevice.MODEL_HUMYDISK)
                 {
                     lPMin.Text = PDS.MinP.ToString("#0.0");
                     lPAvg.Text = PDS.AvgP.ToString("#0.0");
@@ -115,7 +115,7 @@ namespace RotatorStatistics
             }
             // Runs even when PDS is null, so a model whose low four bits are 7 always has both
             // temperature rows hidden.
-            if ((model & 15) == 7)
+            if ((model & 15) == Rotator.RotatorDevice.MODEL_Rotator05)
             {
                 lTemperature.Visible = false;
                 lTMin.Visible = false;
