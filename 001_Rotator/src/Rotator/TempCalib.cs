@@ -127,7 +127,7 @@ namespace Rotator
                     // Count is reset first, so an unmatched point reports 0 and keeps its previous
                     // Value.
                     Points[i].Count = 0;
-                    bool donull = false;
+                    bool matched = false;
                     for (int j = 0; j < Data.Count; j++)
                     {
                         // The comparison is strict, so a sample exactly MaxSeconds away is never
@@ -144,10 +144,10 @@ namespace Rotator
                             // it holds the device reading and no longer the reference value. The
                             // reference stays only in the tbTR boxes.
                             Points[i].Value = Data[j].temp;
-                            donull = true;
+                            matched = true;
                         }
                     }
-                    ret = ret & donull;
+                    ret = ret & matched;
                 }
                 return ret;
             }
@@ -162,17 +162,17 @@ namespace Rotator
                 {
                     double mds = MaxSeconds;
                     Points[i].Count = 0;
-                    bool donull = false;
+                    bool matched = false;
                     for (int j = 0 ; j < Data.Count; j++)
                     {
                         if (mds > Math.Abs((Points[i].When - Data[j].When).TotalSeconds))
                         {
                             mds = Math.Abs((Points[i].When - Data[j].When).TotalSeconds);
                             Points[i].Count = Data[j].PC;
-                            donull = true;
+                            matched = true;
                         }
                     }
-                    ret = ret & donull;
+                    ret = ret & matched;
                 }
                 return ret;
             }
@@ -379,17 +379,17 @@ namespace Rotator
             double[] Y, X;
             double Sl, It;
             int Cnt = 0;
-            double m, y;
-            if (Double.TryParse(tbTR0.Text, out m) && Double.TryParse(tbCC0.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR1.Text, out m) && Double.TryParse(tbCC1.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR2.Text, out m) && Double.TryParse(tbCC2.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR3.Text, out m) && Double.TryParse(tbCC3.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR4.Text, out m) && Double.TryParse(tbCC4.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR5.Text, out m) && Double.TryParse(tbCC5.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR6.Text, out m) && Double.TryParse(tbCC6.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR7.Text, out m) && Double.TryParse(tbCC7.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR8.Text, out m) && Double.TryParse(tbCC8.Text, out y)) Cnt++;
-            if (Double.TryParse(tbTR9.Text, out m) && Double.TryParse(tbCC9.Text, out y)) Cnt++;
+            double reference, count;
+            if (Double.TryParse(tbTR0.Text, out reference) && Double.TryParse(tbCC0.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR1.Text, out reference) && Double.TryParse(tbCC1.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR2.Text, out reference) && Double.TryParse(tbCC2.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR3.Text, out reference) && Double.TryParse(tbCC3.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR4.Text, out reference) && Double.TryParse(tbCC4.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR5.Text, out reference) && Double.TryParse(tbCC5.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR6.Text, out reference) && Double.TryParse(tbCC6.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR7.Text, out reference) && Double.TryParse(tbCC7.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR8.Text, out reference) && Double.TryParse(tbCC8.Text, out count)) Cnt++;
+            if (Double.TryParse(tbTR9.Text, out reference) && Double.TryParse(tbCC9.Text, out count)) Cnt++;
             // A line needs at least two complete rows.
             if (Cnt < 2) return;
 
@@ -400,16 +400,16 @@ namespace Rotator
             Cnt = 0;
             // X holds the device count and Y the reference temperature, so the fitted line maps
             // count to temperature.
-            if (Double.TryParse(tbTR0.Text, out m) && Double.TryParse(tbCC0.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR1.Text, out m) && Double.TryParse(tbCC1.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR2.Text, out m) && Double.TryParse(tbCC2.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR3.Text, out m) && Double.TryParse(tbCC3.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR4.Text, out m) && Double.TryParse(tbCC4.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR5.Text, out m) && Double.TryParse(tbCC5.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR6.Text, out m) && Double.TryParse(tbCC6.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR7.Text, out m) && Double.TryParse(tbCC7.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR8.Text, out m) && Double.TryParse(tbCC8.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
-            if (Double.TryParse(tbTR9.Text, out m) && Double.TryParse(tbCC9.Text, out y)) { X[Cnt] = y; Y[Cnt] = m; Cnt++; }
+            if (Double.TryParse(tbTR0.Text, out reference) && Double.TryParse(tbCC0.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR1.Text, out reference) && Double.TryParse(tbCC1.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR2.Text, out reference) && Double.TryParse(tbCC2.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR3.Text, out reference) && Double.TryParse(tbCC3.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR4.Text, out reference) && Double.TryParse(tbCC4.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR5.Text, out reference) && Double.TryParse(tbCC5.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR6.Text, out reference) && Double.TryParse(tbCC6.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR7.Text, out reference) && Double.TryParse(tbCC7.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR8.Text, out reference) && Double.TryParse(tbCC8.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
+            if (Double.TryParse(tbTR9.Text, out reference) && Double.TryParse(tbCC9.Text, out count)) { X[Cnt] = count; Y[Cnt] = reference; Cnt++; }
         // Fit.Line returns (intercept, slope) in that order. Item1 is therefore the intercept and
         // Item2 the slope.
         var lin = MathNet.Numerics.Fit.Line(X, Y);

@@ -53,7 +53,7 @@ namespace RotatorMissionControl
             rollList.Clear();
 
             int i;
-            Double Rotations = 0;
+            Double OADate = 0;
             RotatorAcc t1 = null;
             ListViewItem li = null;
             chart1.SuspendLayout();
@@ -95,14 +95,14 @@ namespace RotatorMissionControl
                     li.Tag = Data[i];
                     lvData.Items.Add(li);
 
-                    // Rotations here holds the reading time as an OLE Automation date, which is
+                    // OADate holds the reading time as an OLE Automation date, which is
                     // the X value for the DateTime series.
-                    Rotations = (double)Data[i].When.ToOADate();
+                    OADate = Data[i].When.ToOADate();
                     // NaN values get no chart point, but the row still appears in the table.
                     if(!double.IsNaN(Data[i].Rotations))
-                        chart1.Series[0].Points.AddXY(Rotations, Data[i].Rotations);
+                        chart1.Series[0].Points.AddXY(OADate, Data[i].Rotations);
                     if(!double.IsNaN(Data[i].temp))
-                        chart1.Series[1].Points.AddXY(Rotations, Data[i].temp);
+                        chart1.Series[1].Points.AddXY(OADate, Data[i].temp);
                 
             }
             chart1.ChartAreas.ResumeUpdates();
@@ -134,7 +134,7 @@ namespace RotatorMissionControl
             rollList.Clear();
 
             int i;
-            Double Rotations = 0;
+            Double OADate = 0;
             RotatorAcc t1 = null;
             ListViewItem li = null;
             chart1.SuspendLayout();
@@ -170,11 +170,11 @@ namespace RotatorMissionControl
                 li.Tag = Data[i];
                 lvData.Items.Add(li);
 
-                Rotations = (double)Data[i].When.ToOADate();
+                OADate = Data[i].When.ToOADate();
                 if (!double.IsNaN(Data[i].Rotations))
-                    chart1.Series[0].Points.AddXY(Rotations, Data[i].Rotations);
+                    chart1.Series[0].Points.AddXY(OADate, Data[i].Rotations);
                 if (!double.IsNaN(Data[i].temp))
-                    chart1.Series[1].Points.AddXY(Rotations, Data[i].temp);
+                    chart1.Series[1].Points.AddXY(OADate, Data[i].temp);
 
             }
             chart1.ChartAreas.ResumeUpdates();
