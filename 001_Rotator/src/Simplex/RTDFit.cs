@@ -70,34 +70,34 @@ namespace Simplex
             double ntc = counts / unitCount * comparisonResistor;
 
             // ntc celsius search (first decade)
-            double min;
-            // Brackets first: max steps down from 0 and min up from 140 in 100 °C steps, then
-            // bisection narrows to 1e-3 °C. Here min is the upper bracket. Ratios beyond the scan
-            // clamp to -273.15 or 1000. The search assumes the ratio rises with temperature.
-            double max = 0;
-            while (celsiusToCountsHelperRTD(max) > ntc)
+            double max;
+            // Brackets first: min steps down from 0 and max up from 140 in 100 °C steps, then
+            // bisection narrows to 1e-3 °C. Ratios beyond the scan clamp to -273.15 or 1000. The
+            // search assumes the ratio rises with temperature.
+            double min = 0;
+            while (celsiusToCountsHelperRTD(min) > ntc)
             {
-                if (max < -273.15) return -273.15f;
-                max -= 100f;
+                if (min < -273.15) return -273.15f;
+                min -= 100f;
             }
 
             // ntc celsius search (second decade)
-            min = 140;
-            while (celsiusToCountsHelperRTD(min) < ntc)
+            max = 140;
+            while (celsiusToCountsHelperRTD(max) < ntc)
             {
-                if (min > 1000) return 1000;
-                min += 100f;
+                if (max > 1000) return 1000;
+                max += 100f;
             }
 
             // binary search
-            while (min - max > 1e-3)
+            while (max - min > 1e-3)
             {
-                double m = (min + max) / 2;
-                if (celsiusToCountsHelperRTD(m) > ntc) min = m;
-                else max = m;
+                double m = (max + min) / 2;
+                if (celsiusToCountsHelperRTD(m) > ntc) max = m;
+                else min = m;
             }
 
-            return (float)((min + max) / 2);
+            return (float)((max + min) / 2);
         }
 
         // callback for the simplex algorithm

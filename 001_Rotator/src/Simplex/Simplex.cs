@@ -350,17 +350,16 @@ namespace Simplex {
 			temp = temp*resistor+ntcC;
 			temp = temp*resistor+ntcB;
 			temp = temp*resistor+ntcA;
-			resistor = 1/temp - 273.15;
-			return (float)resistor;
+			return (float)(1/temp - 273.15);
 		}
 
 		public double[] counts=null;
 		public double[] temperature=null;
 		public double unitCount = 32768;
 
-		private double parallelResistorStd = 0.20000000298023224;
+		private double parallelResistorStd = 200e-3f;
 		
-		private double comparisonResistorStd = 0.20000000298023224;
+		private double comparisonResistorStd = 200e-3f;
 		
 		// starting values of the A, B, C and D constants
 		private double ntcAstd = 0.0033539908472448587;
@@ -371,8 +370,8 @@ namespace Simplex {
 		public SteinhartHartFit(bool FLOAT_COUNT) {
 			if (FLOAT_COUNT) {
 				unitCount = 1;
-				parallelResistorStd = 1.1885000467300415;
-				comparisonResistorStd = 0.43474000692367554;
+				parallelResistorStd = 1.1885f;
+				comparisonResistorStd = 0.43474f;
 				epsilon = 1e-6;
 				epsilonSteps = (uint)1e3;
 				maximumSteps = (uint)2e4;
@@ -485,7 +484,7 @@ namespace Simplex {
 
 			simplex = new double[7][];
 			for(int i=0;i<7;i++) {
-				simplex[i] = new double[6];
+				simplex[i] = new double[NUMPARAMS];
 				simplex[i][parallelResistorIdx] = parallelResistor;
 				simplex[i][comparisonResistorIdx] = comparisonResistor;
 				simplex[i][ntcAidx] = ntcAstd;

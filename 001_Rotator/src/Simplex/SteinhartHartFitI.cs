@@ -58,7 +58,7 @@ namespace Simplex
             if (ntc <= 0) return 1E6 * (1 - ntc);
             
             // ntc steinhart-hart
-            ntc = ( double)Math.Log(ntc);
+            ntc = Math.Log(ntc);
             // Horner form of 1/T = A + B·ln R + C·ln²R + D·ln³R, with T in kelvin.
             double celsius = ntcD;
             celsius = celsius * ntc + ntcC;
@@ -87,8 +87,8 @@ namespace Simplex
             if (FLOAT_COUNT)
             {
                 unitCount = 1;
-                parallelResistorStd=1.1885000467300415;
-                comparisonResistorStd=0.43474000692367554;
+                parallelResistorStd=1.1885f;
+                comparisonResistorStd=0.43474f;
                 epsilon = 1e-13;
                 epsilonSteps = 1000;
                 maximumSteps = 100000;
@@ -129,13 +129,13 @@ namespace Simplex
             if (r <= 0) return 1E6 * (1 - r);
 
             // ntc steinhart-hart
-            double ntc = (double)Math.Log(r);
+            double ntc = Math.Log(r);
             double celsius = ntcDstd;
             celsius = celsius * ntc + ntcCstd;
             celsius = celsius * ntc + ntcBstd;
             celsius = celsius * ntc + ntcAstd;
             celsius = 1 / celsius - 273.15;
-            return (double)celsius;
+            return celsius;
         }
 
         /// <summary>
@@ -180,12 +180,10 @@ namespace Simplex
             // With p = 1/comparison and q = 1/parallel, each extreme sample satisfies 1/R =
             // (unitCount/counts)·p - q. Subtracting the two gives p, and the next line gives q.
             // The lowest and highest counts must differ.
-            double parallelResistor100 = (-1 / R0 - -1 / R100) / (-unitCount / min - -unitCount / max);
-            double comparisonResistor100 = unitCount / min * parallelResistor100 + -1 / R0 ;
-            // Hence parallelResistor100 holds 1/comparison and comparisonResistor100 holds
-            // 1/parallel.
-            comparisonResistor = 1/parallelResistor100;
-            parallelResistor = 1/comparisonResistor100;
+            double p = (-1 / R0 - -1 / R100) / (-unitCount / min - -unitCount / max);
+            double q = unitCount / min * p + -1 / R0 ;
+            comparisonResistor = 1/p;
+            parallelResistor = 1/q;
         }
 
         /// <summary>

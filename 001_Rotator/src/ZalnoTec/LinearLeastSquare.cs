@@ -88,8 +88,7 @@ namespace ZalnoTec
             Vector<double> B = Vector<double>.Build.DenseOfArray(b);
             // The system is singular unless the points give at least as many independent samples
             // as there are functions.
-            Vector<double> x1 = A.Solve(B);
-            c = x1.ToArray();
+            c = A.Solve(B).ToArray();
             return c;
         }
 

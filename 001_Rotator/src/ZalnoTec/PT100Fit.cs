@@ -130,7 +130,7 @@ namespace ZalnoTec
             {
                 return evalPoly(C, x)-y;
             });
-            Func<double, double> DevalFor = new Func<double, double>((double x) =>
+            Func<double, double> Deval = new Func<double, double>((double x) =>
             {
                 return evalPoly(CD, x);
             });
@@ -140,7 +140,7 @@ namespace ZalnoTec
             double ret;
             try
             {
-                ret = MathNet.Numerics.RootFinding.NewtonRaphson.FindRoot(eval, DevalFor, 0, 2, 1e-8, 100);
+                ret = MathNet.Numerics.RootFinding.NewtonRaphson.FindRoot(eval, Deval, 0, 2, 1e-8, 100);
             }
             catch (Exception)
             {

@@ -230,7 +230,7 @@ namespace ZalnoTec
                    else
                    {
                        // assume num = 0 xd0xxxxxxxxxxxx
-                       value = (UInt16)((exponent << 13) | (num & ((1 << (TINYFLOAT_DECIMAL_DIGITS)) - 1)));
+                       value = (UInt16)((exponent << TINYFLOAT_DECIMAL_DIGITS) | (num & ((1 << (TINYFLOAT_DECIMAL_DIGITS)) - 1)));
                    }
                }
            }
