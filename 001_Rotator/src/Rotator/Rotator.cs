@@ -313,7 +313,7 @@ namespace Rotator
                     tsbConnection.Text = locRM.GetString("sLink");
                     tsbConnection.ToolTipText = locRM.GetString("sHintLink");
                     tsbConnection.Enabled = false;
-                    tsbDownload.Text = locRM.GetString("sDownload"); ;
+                    tsbDownload.Text = locRM.GetString("sDownload");
                     tsbDownload.ToolTipText = locRM.GetString("sHintDownload");
                     tsbDownload.Enabled = false;
                     tsbStart.Enabled = false;
@@ -331,9 +331,9 @@ namespace Rotator
                     gbRotator.Text = txt;
                     gbRotator.Enabled = true;
                     tsbConnection.Text = locRM.GetString("sLink");
-                    tsbConnection.ToolTipText = locRM.GetString("sHintLink"); ;
+                    tsbConnection.ToolTipText = locRM.GetString("sHintLink");
                     tsbConnection.Enabled = true;
-                    tsbDownload.Text = locRM.GetString("sDownload"); ;
+                    tsbDownload.Text = locRM.GetString("sDownload");
                     tsbDownload.ToolTipText = locRM.GetString("sHintDownload");
                     tsbDownload.Enabled = false;
                     tsbStart.Enabled = false;
@@ -348,9 +348,9 @@ namespace Rotator
                     gbRotator.Text = "[ " + locRM.GetString("sInfoSeeking") + " ]";
                     gbRotator.Enabled = true;
                     tsbConnection.Text = locRM.GetString("sLink");
-                    tsbConnection.ToolTipText = locRM.GetString("sHintLink"); ;
+                    tsbConnection.ToolTipText = locRM.GetString("sHintLink");
                     tsbConnection.Enabled = false;
-                    tsbDownload.Text = locRM.GetString("sDownload"); ;
+                    tsbDownload.Text = locRM.GetString("sDownload");
                     tsbDownload.ToolTipText = locRM.GetString("sHintDownload");
                     tsbDownload.Enabled = false;
                     tsbStart.Enabled = false;
@@ -370,9 +370,9 @@ namespace Rotator
                     gbRotator.Text = "[ " + locRM.GetString("sInfoLinking") + " ]";
                     gbRotator.Enabled = true;
                     tsbConnection.Text = locRM.GetString("sLink");
-                    tsbConnection.ToolTipText = locRM.GetString("sHintLink"); ;
+                    tsbConnection.ToolTipText = locRM.GetString("sHintLink");
                     tsbConnection.Enabled = false;
-                    tsbDownload.Text = locRM.GetString("sDownload"); ;
+                    tsbDownload.Text = locRM.GetString("sDownload");
                     tsbDownload.ToolTipText = locRM.GetString("sHintDownload");
                     tsbDownload.Enabled = false;
                     tsbStart.Enabled = false;
@@ -386,9 +386,9 @@ namespace Rotator
                     gbRotator.Text = "";
                     gbRotator.Enabled = true;
                     tsbConnection.Text = locRM.GetString("sUnlik");
-                    tsbConnection.ToolTipText = locRM.GetString("sHintUnlink"); ;
+                    tsbConnection.ToolTipText = locRM.GetString("sHintUnlink");
                     tsbConnection.Enabled = true;
-                    tsbDownload.Text = locRM.GetString("sDownload"); ;
+                    tsbDownload.Text = locRM.GetString("sDownload");
                     tsbDownload.ToolTipText = locRM.GetString("sHintDownload");
                     
                     // Flags 0x0000 or 0x0400 are treated as having no valid mission: the status
@@ -546,9 +546,9 @@ namespace Rotator
                     gbRotator.Text = "[ " + locRM.GetString("sInfoDownloading") + " ]";
                     gbRotator.Enabled = true;
                     tsbConnection.Text = locRM.GetString("sUnlik");
-                    tsbConnection.ToolTipText = locRM.GetString("sHintUnlink"); ;
+                    tsbConnection.ToolTipText = locRM.GetString("sHintUnlink");
                     tsbConnection.Enabled = false;
-                    tsbDownload.Text = locRM.GetString("sAbort"); ;
+                    tsbDownload.Text = locRM.GetString("sAbort");
                     tsbDownload.ToolTipText = locRM.GetString("sHintAbort");
                     tsbDownload.Enabled = true;
                     tsbStart.Enabled = false;
