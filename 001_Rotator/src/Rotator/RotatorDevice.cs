@@ -608,9 +608,8 @@ namespace Rotator
         while (address < this.e2romSize)
         {
           packetNetWriteE2Rom1.sequence = sequence;
-          // Writes go in 64-byte chunks (OFS_B1 is used as the chunk length). Bytes past e2romSize
-          // are padded with 0xFF.
-          for (int index = 0; index < RotatorDevice.OFS_B1; ++index)
+          // Writes go in 64-byte chunks. Bytes past e2romSize are padded with 0xFF.
+          for (int index = 0; index < 64; ++index)
           {
             if (address >= this.e2romSize)
               packetNetWriteE2Rom1.content[index] = byte.MaxValue;
@@ -629,7 +628,7 @@ namespace Rotator
           {
             // The chunk is sent again under the same sequence; more than 10 timeouts in a row end
             // the write with false.
-            address = (uint) sequence * (uint) RotatorDevice.OFS_B1;
+            address = (uint) sequence * 64U;
             if (++timeouts > 10)
               return false;
           }
@@ -666,7 +665,7 @@ namespace Rotator
         while (address < this.e2romSize && (int) sequence <= 21933)
         {
           packetNetWriteCalibration1.sequence = sequence;
-          for (int index = 0; index < RotatorDevice.OFS_B1; ++index)
+          for (int index = 0; index < 64; ++index)
           {
             if (address >= this.e2romSize)
               packetNetWriteCalibration1.content[index] = byte.MaxValue;
@@ -684,7 +683,7 @@ namespace Rotator
           catch (errorTIMEOUT ex)
           {
             // As in writeE2ROM, the chunk is sent again under the same sequence.
-            address = (uint) ((int) sequence - 21930) * (uint) RotatorDevice.OFS_B1;
+            address = (uint) ((int) sequence - 21930) * 64U;
             if (++timeouts > 10)
               return false;
           }
@@ -799,9 +798,9 @@ namespace Rotator
         if (this.E2ROM == null)
           return "";
         StringBuilder stringBuilder = new StringBuilder();
-        // The description field is 16 bytes (OFS_NTCB reused as the length), starting at offset
-        // 514. Reading stops at the first zero byte.
-        for (int index = 0; index < RotatorDevice.OFS_NTCB; ++index)
+        // The description field is 16 bytes, starting at offset 514. Reading stops at the first zero
+        // byte.
+        for (int index = 0; index < 16; ++index)
         {
           char ch = (char) this.E2ROM[RotatorDevice.OFS_DESCRIPTION + index];
           if ((int) ch != 0)
@@ -813,7 +812,7 @@ namespace Rotator
       }
       set
       {
-        for (int index = 0; index < RotatorDevice.OFS_NTCB; ++index)
+        for (int index = 0; index < 16; ++index)
           this.E2ROM[RotatorDevice.OFS_DESCRIPTION + index] = index < value.Length ? (byte) value[index] : (byte) 0;
       }
     }
@@ -1029,19 +1028,19 @@ namespace Rotator
       this.Mission.next = start_mission_rhtempV2_2.next;
       // These defaults stand for fields that older firmware omits. Each is replaced only when the
       // reply size shows the field is present: averages above 26, stop above 22, checkPeriod above
-      // 28 (OFS_RC0 as a size) and checkTrigger above 30.
+      // 28 and checkTrigger above 30.
       this.Mission.averages = (ushort) 3;
       this.Mission.averages2 = (ushort) 2;
       this.Mission.stop = uint.MaxValue;
       this.Mission.checkTrigger = (ushort) 0;
       this.Mission.checkPeriod = (ushort) 60;
-      if ((int) start_mission_rhtempV2_2.size > 26)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_AVERAGES)
         this.Mission.averages = start_mission_rhtempV2_2.averages;
-      if ((int) start_mission_rhtempV2_2.size > 22)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_STOP)
         this.Mission.stop = start_mission_rhtempV2_2.stop;
-      if ((int) start_mission_rhtempV2_2.size > RotatorDevice.OFS_RC0)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_CHECKPERIOD)
         this.Mission.checkPeriod = start_mission_rhtempV2_2.checkPeriod;
-      if ((int) start_mission_rhtempV2_2.size <= 30)
+      if ((int) start_mission_rhtempV2_2.size <= packetNET_START_MISSION_RHTEMP_V2.OFS_CHECKTRIGGER)
         return;
       this.Mission.checkTrigger = start_mission_rhtempV2_2.checkTrigger;
     }
@@ -1100,13 +1099,13 @@ namespace Rotator
         this.Mission.stop = uint.MaxValue;
         this.Mission.checkTrigger = (ushort) 0;
         this.Mission.checkPeriod = (ushort) 60;
-        if ((int) packetNetStartMission2.size > 26)
+        if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_AVERAGES)
           this.Mission.averages = packetNetStartMission2.averages;
-        if ((int) packetNetStartMission2.size > 22)
+        if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_STOP)
           this.Mission.stop = packetNetStartMission2.stop;
-        if ((int) packetNetStartMission2.size > RotatorDevice.OFS_RC0)
+        if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_CHECKPERIOD)
           this.Mission.checkPeriod = packetNetStartMission2.checkPeriod;
-        if ((int) packetNetStartMission2.size <= 30)
+        if ((int) packetNetStartMission2.size <= packetNET_START_MISSION.OFS_CHECKTRIGGER)
           return;
         this.Mission.checkTrigger = packetNetStartMission2.checkTrigger;
       }
@@ -1162,24 +1161,24 @@ namespace Rotator
       this.Mission.stop = uint.MaxValue;
       this.Mission.checkTrigger = (ushort) 0;
       this.Mission.checkPeriod = (ushort) 60;
-      if ((int) start_mission_rhtempV2_2.size > 26)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_AVERAGES)
       {
         this.Mission.averages = start_mission_rhtempV2_2.averages;
         this.Mission.averages2 = this.Mission.averages;
       }
-      if ((int) start_mission_rhtempV2_2.size > 22)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_STOP)
       {
         this.Mission.can_stop = true;
       }
       // stop is taken from the reply even for short replies, where the packet's own default
       // applies. can_stop records whether the field was really sent.
       this.Mission.stop = start_mission_rhtempV2_2.stop;
-      if ((int) start_mission_rhtempV2_2.size > RotatorDevice.OFS_RC0)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_CHECKPERIOD)
       {
         this.Mission.can_trigger = true;
         this.Mission.checkPeriod = start_mission_rhtempV2_2.checkPeriod;
       }
-      if ((int) start_mission_rhtempV2_2.size > 30)
+      if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_CHECKTRIGGER)
       {
         this.Mission.can_start_manually = true;
         this.Mission.checkTrigger = start_mission_rhtempV2_2.checkTrigger;
@@ -1231,19 +1230,19 @@ namespace Rotator
       this.Mission.stop = uint.MaxValue;
       this.Mission.checkTrigger = (ushort) 0;
       this.Mission.checkPeriod = (ushort) 60;
-      if ((int) packetNetStartMission2.size > 26)
+      if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_AVERAGES)
         this.Mission.averages = packetNetStartMission2.averages;
-      if ((int) packetNetStartMission2.size > 22)
+      if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_STOP)
       {
         this.Mission.can_stop = true;
       }
       this.Mission.stop = packetNetStartMission2.stop;
-      if ((int) packetNetStartMission2.size > RotatorDevice.OFS_RC0)
+      if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_CHECKPERIOD)
       {
         this.Mission.can_trigger = true;
         this.Mission.checkPeriod = packetNetStartMission2.checkPeriod;
       }
-      if ((int) packetNetStartMission2.size > 30)
+      if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_CHECKTRIGGER)
       {
         this.Mission.can_start_manually = true;
         this.Mission.checkTrigger = packetNetStartMission2.checkTrigger;
@@ -1920,17 +1919,16 @@ namespace Rotator
           // two axes, so the bit masks must stay in step with the packing used in getAccReading
           // and readMeasures.
           int rawX = ((int) this.FLASH[index + 3] & 124) >> 1 | ((int) this.FLASH[index] & 4) >> 2;
-          // The field is 6-bit two's complement. OFS_RC1 (32) is reused as the sign bit and OFS_B1
-          // (64) as the wrap, so a raw 33 becomes 33 - 64 = -31. Changing either offset constant
-          // silently changes this decoding.
-          if ((rawX & RotatorDevice.OFS_RC1) != 0)
-            rawX -= RotatorDevice.OFS_B1;
+          // The field is 6-bit two's complement: bit 5 (32) is the sign, so a raw 33 becomes
+          // 33 - 64 = -31.
+          if ((rawX & 32) != 0)
+            rawX -= 64;
           int rawY = ((int) this.FLASH[index + 3] & 3) << 4 | ((int) this.FLASH[index + 2] & 224) >> 4 | ((int) this.FLASH[index] & 2) >> 1;
-          if ((rawY & RotatorDevice.OFS_RC1) != 0)
-            rawY -= RotatorDevice.OFS_B1;
+          if ((rawY & 32) != 0)
+            rawY -= 64;
           int rawZ = ((int) this.FLASH[index + 2] & 31) << 1 | (int) this.FLASH[index] & 1;
-          if ((rawZ & RotatorDevice.OFS_RC1) != 0)
-            rawZ -= RotatorDevice.OFS_B1;
+          if ((rawZ & 32) != 0)
+            rawZ -= 64;
           // The divisor is 256000 / 2^13 = 31.25, so a raw field of 31 gives 0.992 and -31 gives
           // -0.992. That keeps each axis within about plus or minus one unit.
           double scale = 256000.0 / Math.Pow(2.0, 13.0);
@@ -1994,14 +1992,14 @@ namespace Rotator
             if ((int) this.FLASH[index] == (int) byte.MaxValue && (int) this.FLASH[index + 1] == (int) byte.MaxValue && ((int) this.FLASH[index + 2] == (int) byte.MaxValue && (int) this.FLASH[index + 3] == (int) byte.MaxValue))
               break;
             int rawX = ((int) this.FLASH[index + 3] & 124) >> 1 | ((int) this.FLASH[index] & 4) >> 2;
-            if ((rawX & RotatorDevice.OFS_RC1) != 0)
-              rawX -= RotatorDevice.OFS_B1;
+            if ((rawX & 32) != 0)
+              rawX -= 64;
             int rawY = ((int) this.FLASH[index + 3] & 3) << 4 | ((int) this.FLASH[index + 2] & 224) >> 4 | ((int) this.FLASH[index] & 2) >> 1;
-            if ((rawY & RotatorDevice.OFS_RC1) != 0)
-              rawY -= RotatorDevice.OFS_B1;
+            if ((rawY & 32) != 0)
+              rawY -= 64;
             int rawZ = ((int) this.FLASH[index + 2] & 31) << 1 | (int) this.FLASH[index] & 1;
-            if ((rawZ & RotatorDevice.OFS_RC1) != 0)
-              rawZ -= RotatorDevice.OFS_B1;
+            if ((rawZ & 32) != 0)
+              rawZ -= 64;
             double scale = 256000.0 / Math.Pow(2.0, 13.0);
             // Temperature counts are the upper 13 bits of the first 16-bit word: byte 1 shifted
             // left by 5, joined with bits 7..3 of byte 0. The low 3 bits of byte 0 carry
@@ -2331,14 +2329,14 @@ namespace Rotator
         byte b1 = (byte) (word >> 8);
         ushort tempCounts = (ushort) ((uint) b1 << 5 | (uint) b0 >> 3);
         int rawX = ((int) b3 & 124) >> 1 | ((int) b0 & 4) >> 2;
-        if ((rawX & RotatorDevice.OFS_RC1) != 0)
-          rawX -= RotatorDevice.OFS_B1;
+        if ((rawX & 32) != 0)
+          rawX -= 64;
         int rawY = ((int) b3 & 3) << 4 | ((int) b2 & 224) >> 4 | ((int) b0 & 2) >> 1;
-        if ((rawY & RotatorDevice.OFS_RC1) != 0)
-          rawY -= RotatorDevice.OFS_B1;
+        if ((rawY & 32) != 0)
+          rawY -= 64;
         int rawZ = ((int) b2 & 31) << 1 | (int) b0 & 1;
-        if ((rawZ & RotatorDevice.OFS_RC1) != 0)
-          rawZ -= RotatorDevice.OFS_B1;
+        if ((rawZ & 32) != 0)
+          rawZ -= 64;
         double scale = 256000.0 / Math.Pow(2.0, 13.0);
         rotatorAccRead.temp = (float) tempCounts * d.slope + d.intercept;
         rotatorAccRead.accX = (double) rawX / scale;
@@ -2546,8 +2544,7 @@ namespace Rotator
       {
         get
         {
-          // OFS_B2 (68) is the length needed to hold the float at offset 64.
-          if (this.raw == null || this.raw.Length < RotatorDevice.OFS_B2)
+          if (this.raw == null || this.raw.Length < 68)
             return double.NaN;
           return (double)BitConverter.ToSingle(this.raw, Calibration.OFS_LPS3);
         }
