@@ -902,9 +902,9 @@ namespace Rotator
       try
       {
         this.communication.exchangePacketB(packet1, packet2, 10000U);
-        ushort num = packet2.contentReadUInt16(0);
+        ushort count = packet2.contentReadUInt16(0);
         if ((int) packet2.contentReadUInt16(0) != 0)
-          this.BatteryLevel = 1248.06 / (double) num;
+          this.BatteryLevel = 1248.06 / (double) count;
       }
       catch (error ex)
       {
@@ -1321,8 +1321,8 @@ namespace Rotator
       if ((double) this.parallelResistor != 0.0)
       {
         // This removes the parallel resistor from the measured value: 1/R = 1/Rm - 1/Rp.
-        double num = 1.0 / a - 1.0 / (double) this.parallelResistor;
-        a = 1.0 / num;
+        double conductance = 1.0 / a - 1.0 / (double) this.parallelResistor;
+        a = 1.0 / conductance;
       }
       // The inverse temperature is a cubic in ln R, evaluated Horner-style: A + B·L + C·L² + D·L³.
       // Subtracting 273.15 gives Celsius.
@@ -1369,11 +1369,11 @@ namespace Rotator
       float a;
       if (this.isHumyDisk)
       {
-        double num = this.HYTCount2Celsius(counts);
+        double celsius = this.HYTCount2Celsius(counts);
         // Serials whose billions digit is 0 are clamped at 90 °C.
-        if (this.serial / 1000000000U == 0U && num > 90.0)
-          num = 90.0;
-        return (float) num;
+        if (this.serial / 1000000000U == 0U && celsius > 90.0)
+          celsius = 90.0;
+        return (float) celsius;
       }
       a = (float) counts;
       // Bit 2048 (DECIMAL_COUNT) stores tenths of a degree offset by 274. So 2940 counts gives
@@ -1409,10 +1409,10 @@ namespace Rotator
       float a;
       if (this.isHumyDisk)
       {
-        double num = this.HYTCount2Celsius(counts);
-        if (this.serial / 1000000000U == 0U && num > 90.0)
-          num = 90.0;
-        return (float) num + 273.15f;
+        double celsius = this.HYTCount2Celsius(counts);
+        if (this.serial / 1000000000U == 0U && celsius > 90.0)
+          celsius = 90.0;
+        return (float) celsius + 273.15f;
       }
       a = (float) counts;
       if ((this.model & RotatorDevice.DECIMAL_COUNT) == RotatorDevice.DECIMAL_COUNT)
@@ -1594,18 +1594,18 @@ namespace Rotator
     {
       // Bytes to fetch are 4 per acquisition, capped at the flash size. Unfetched flash stays
       // 0xFF, which the readers treat as the end.
-      uint num1 = this.totalAcq * 4U;
-      if ((long) num1 > (long) this.flashSize)
-        num1 = this.flashSize;
-      uint num2 = 0;
+      uint byteCount = this.totalAcq * 4U;
+      if ((long) byteCount > (long) this.flashSize)
+        byteCount = this.flashSize;
+      uint address = 0;
       this.FLASH = new byte[(int) this.flashSize];
       for (int index = 0; (long) index < (long) this.flashSize; ++index)
         this.FLASH[index] = byte.MaxValue;
-      if ((int) num1 == 0)
+      if ((int) byteCount == 0)
         return true;
       packetNET_READ_FLASH_BIG packetNetReadFlashBig1 = new packetNET_READ_FLASH_BIG();
       packetNET_READ_FLASH_BIG packetNetReadFlashBig2 = new packetNET_READ_FLASH_BIG();
-      int num3 = 0;
+      int blockBytes = 0;
       this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING;
       // BW must already exist; these downloads run only from BW_DoWork.
       this.BW.ReportProgress(0);
@@ -1616,11 +1616,11 @@ namespace Rotator
       ((deviceRS232HD) readerPort).signal(false);
       try
       {
-        while (num2 < num1)
+        while (address < byteCount)
         {
-          // num3 grows by 255 per block, so the sequence is simply the block index.
-          packetNetReadFlashBig1.sequence = (ushort) (num3 / (int) byte.MaxValue);
-          int num4 = 0;
+          // blockBytes grows by 255 per block, so the sequence is simply the block index.
+          packetNetReadFlashBig1.sequence = (ushort) (blockBytes / (int) byte.MaxValue);
+          int retries = 0;
           while (true)
           {
             try
@@ -1630,22 +1630,22 @@ namespace Rotator
             }
             catch (errorTIMEOUT ex)
             {
-              if (num4 == 5)
+              if (retries == 5)
               {
                 this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_ERROR;
                 throw ex;
               }
             }
-            ++num4;
+            ++retries;
           }
           // A fast block carries up to 2040 bytes. Copying stops at the requested length.
           for (int index = 0; index < 2040; ++index)
           {
-            this.FLASH[(int) num2++] = packetNetReadFlashBig2.contentReadByte(index);
-            if (num2 >= num1)
+            this.FLASH[(int) address++] = packetNetReadFlashBig2.contentReadByte(index);
+            if (address >= byteCount)
               break;
           }
-          num3 += (int) byte.MaxValue;
+          blockBytes += (int) byte.MaxValue;
           if (this.progress != null)
           {
             // The abort flag is checked only between blocks and only when a progress sink exists.
@@ -1656,7 +1656,7 @@ namespace Rotator
               this.FLASH = (byte[]) null;
               return false;
             }
-            this.BW.ReportProgress((int) (num2 * 100U / num1));
+            this.BW.ReportProgress((int) (address * 100U / byteCount));
           }
         }
       }
@@ -1671,24 +1671,24 @@ namespace Rotator
 
     private bool slowDownload()
     {
-      uint num1 = this.totalAcq * 4U;
-      if ((long) num1 > (long) this.flashSize)
-        num1 = this.flashSize;
-      uint num2 = 0;
+      uint byteCount = this.totalAcq * 4U;
+      if ((long) byteCount > (long) this.flashSize)
+        byteCount = this.flashSize;
+      uint address = 0;
       this.FLASH = new byte[(int) this.flashSize];
       for (int index = 0; (long) index < (long) this.flashSize; ++index)
         this.FLASH[index] = byte.MaxValue;
-      if ((int) num1 == 0)
+      if ((int) byteCount == 0)
         return true;
       packetNET_READ_FLASH packetNetReadFlash1 = new packetNET_READ_FLASH();
       packetNET_READ_FLASH packetNetReadFlash2 = new packetNET_READ_FLASH();
-      int num3 = 0;
+      int blockBytes = 0;
       this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_RUNNING;
       this.BW.ReportProgress(0);
-      while (num2 < num1)
+      while (address < byteCount)
       {
-        packetNetReadFlash1.sequence = (ushort) (num3 / (int) byte.MaxValue);
-        int num4 = 0;
+        packetNetReadFlash1.sequence = (ushort) (blockBytes / (int) byte.MaxValue);
+        int retries = 0;
         while (true)
         {
           try
@@ -1697,23 +1697,23 @@ namespace Rotator
           }
           catch (errorTIMEOUT ex)
           {
-            if (num4 == 5)
+            if (retries == 5)
             {
               this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_ERROR;
               throw ex;
             }
-            ++num4;
+            ++retries;
             continue;
           }
           break;
         }
         for (int index = 0; index < (int) byte.MaxValue; ++index)
         {
-          this.FLASH[(int) num2++] = packetNetReadFlash2.contentReadByte(index);
-          if (num2 >= num1)
+          this.FLASH[(int) address++] = packetNetReadFlash2.contentReadByte(index);
+          if (address >= byteCount)
             break;
         }
-        num3 += (int) byte.MaxValue;
+        blockBytes += (int) byte.MaxValue;
         if (this.progress != null)
         {
           if (this.pDownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_ABORTED)
@@ -1721,8 +1721,8 @@ namespace Rotator
             this.FLASH = (byte[]) null;
             return false;
           }
-          // Progress is based on num3, 255 per block, so it can pass 100 on the last block.
-          this.BW.ReportProgress((int) ((long) num3 * 100L / (long) num1));
+          // Progress is based on blockBytes, 255 per block, so it can pass 100 on the last block.
+          this.BW.ReportProgress((int) ((long) blockBytes * 100L / (long) byteCount));
         }
       }
       this.pDownloadStatus = RotatorDevice.DOWNLOAD_STATUS.DNL_DONE;
@@ -1874,17 +1874,17 @@ namespace Rotator
     {
       // Raw humidity is counts / 163.84, so 8192 gives 50 %. A NaN calibration keeps the raw
       // value, and results are capped at 100.
-      double num1 = (double) c / 163.84;
+      double rh = (double) c / 163.84;
       if (this.RHTempUseHCalibration())
       {
-        float num2 = this.B0 + this.B1 * t;
-        float num3 = (float) ((double) this.A0 + (double) this.A1 * (double) t + (double) this.A2 * (double) t * (double) t + (double) this.A3 * (double) t * ((double) t * (double) t) + ((double) num2 + (double) this.B2 * (double) t * (double) t) * (double) c + ((double) this.C0 + (double) this.C1 * (double) t) * (double) c * (double) c);
-        if (!double.IsNaN(num3))
-          num1 = num3;
+        float linear = this.B0 + this.B1 * t;
+        float calibrated = (float) ((double) this.A0 + (double) this.A1 * (double) t + (double) this.A2 * (double) t * (double) t + (double) this.A3 * (double) t * ((double) t * (double) t) + ((double) linear + (double) this.B2 * (double) t * (double) t) * (double) c + ((double) this.C0 + (double) this.C1 * (double) t) * (double) c * (double) c);
+        if (!double.IsNaN(calibrated))
+          rh = calibrated;
       }
-      if (num1 > 100.0)
-        num1 = 100.0;
-      return num1;
+      if (rh > 100.0)
+        rh = 100.0;
+      return rh;
     }
 
     public static double Temperature4Pressure(double P)
