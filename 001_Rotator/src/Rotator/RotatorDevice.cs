@@ -207,79 +207,79 @@ namespace Rotator
       // digit then pick the variant, and unknown digits fall back to a family default.
       switch (hundredMillions)
       {
-        case (byte) 0:
+        case 0:
           switch (billions)
           {
-            case (byte) 1:
+            case 1:
               return RotatorDevice.VelvirexDeviceType.STERILDISK;
-            case (byte) 2:
+            case 2:
               return RotatorDevice.VelvirexDeviceType.PASTEURDISK;
-            case (byte) 3:
+            case 3:
               return hundredThousands == 0 ? RotatorDevice.VelvirexDeviceType.LDISK : RotatorDevice.VelvirexDeviceType.LDISKHT;
-            case (byte) 4:
+            case 4:
               return RotatorDevice.VelvirexDeviceType.TCLOG;
             default:
               return RotatorDevice.VelvirexDeviceType.STERILDISK;
           }
-        case (byte) 1:
+        case 1:
           switch (billions)
           {
-            case (byte) 1:
+            case 1:
               return RotatorDevice.VelvirexDeviceType.STERILCYL;
-            case (byte) 2:
+            case 2:
               return RotatorDevice.VelvirexDeviceType.PASTEURCYL;
-            case (byte) 3:
+            case 3:
               return RotatorDevice.VelvirexDeviceType.PT10000CYL;
             default:
               return RotatorDevice.VelvirexDeviceType.STERILCYL;
           }
-        case (byte) 2:
+        case 2:
           switch (billions)
           {
-            case (byte) 1:
+            case 1:
               return millions == 0 ? RotatorDevice.VelvirexDeviceType.STERILCYLRADIO : RotatorDevice.VelvirexDeviceType.S_RADIO;
-            case (byte) 2:
+            case 2:
               return millions == 0 ? RotatorDevice.VelvirexDeviceType.PASTEURCYLRADIO : RotatorDevice.VelvirexDeviceType.P_RADIO;
             default:
               return RotatorDevice.VelvirexDeviceType.STERILCYLRADIO;
           }
-        case (byte) 3:
+        case 3:
           return RotatorDevice.VelvirexDeviceType.TEMPSTICKRADIO;
-        case (byte) 4:
+        case 4:
           switch (billions)
           {
-            case (byte) 1:
+            case 1:
               switch (tenThousands)
               {
-                case (byte) 0:
+                case 0:
                   return RotatorDevice.VelvirexDeviceType.S_MICRO;
-                case (byte) 1:
+                case 1:
                   return RotatorDevice.VelvirexDeviceType.S_MICRO_L;
-                case (byte) 2:
+                case 2:
                   return RotatorDevice.VelvirexDeviceType.S_MICRO_XL;
                 default:
                   break;
               }
               break;
-            case (byte) 2:
+            case 2:
               switch (tenThousands)
               {
-                case (byte) 0:
+                case 0:
                   return RotatorDevice.VelvirexDeviceType.P_MICRO;
-                case (byte) 1:
+                case 1:
                   return RotatorDevice.VelvirexDeviceType.P_MICRO_L;
-                case (byte) 2:
+                case 2:
                   return RotatorDevice.VelvirexDeviceType.P_MICRO_XL;
                 default:
                   break;
               }
               break;
-            case (byte) 3:
+            case 3:
               switch (tenThousands)
               {
-                case (byte) 1:
+                case 1:
                   return RotatorDevice.VelvirexDeviceType.PTMICRO_L;
-                case (byte) 2:
+                case 2:
                   return RotatorDevice.VelvirexDeviceType.PTMICRO_XL;
                 default:
                   return RotatorDevice.VelvirexDeviceType.PTMICRO;
@@ -288,43 +288,43 @@ namespace Rotator
           // Reached when the micro variant digit is not 0 to 2 for billions digits 1 or 2, or the
           // billions digit is outside 1 to 3.
           return RotatorDevice.VelvirexDeviceType.S_MICRO;
-        case (byte) 5:
+        case 5:
           // For this family the serial alone is not enough. The low byte of model (8 =
           // MODEL_PIRANI, 7 = MODEL_Rotator05) is checked first, and the hundred-thousands digit 3
           // selects the V variant. That makes the result depend on Link having filled model.
           return (this.model & byte.MaxValue) == RotatorDevice.MODEL_PIRANI ? RotatorDevice.VelvirexDeviceType.PIRANI : ((this.model & byte.MaxValue) != RotatorDevice.MODEL_Rotator05 ? (hundredThousands != 3 ? RotatorDevice.VelvirexDeviceType.Rotator : RotatorDevice.VelvirexDeviceType.RotatorV) : (hundredThousands != 3 ? RotatorDevice.VelvirexDeviceType.Rotator05 : RotatorDevice.VelvirexDeviceType.RotatorV05));
-        case (byte) 6:
+        case 6:
           return RotatorDevice.VelvirexDeviceType.IT;
-        case (byte) 7:
+        case 7:
           switch (billions)
           {
-            case (byte) 0:
+            case 0:
               return tenThousands == 2 ? RotatorDevice.VelvirexDeviceType.RHTEMP80XL : RotatorDevice.VelvirexDeviceType.RHTEMP80;
-            case (byte) 1:
+            case 1:
               return tenThousands == 2 ? RotatorDevice.VelvirexDeviceType.RHTEMP125XL : RotatorDevice.VelvirexDeviceType.RHTEMP125;
             default:
               return RotatorDevice.VelvirexDeviceType.RHTEMP125;
           }
-        case (byte) 8:
+        case 8:
           switch (billions)
           {
-            case (byte) 1:
-            case (byte) 3:
+            case 1:
+            case 3:
               return RotatorDevice.VelvirexDeviceType.STERILCYLJUMBO;
-            case (byte) 2:
+            case 2:
               return RotatorDevice.VelvirexDeviceType.PASTEURCYLJUMBO;
             default:
               return RotatorDevice.VelvirexDeviceType.PASTEURCYLJUMBO;
           }
-        case (byte) 9:
+        case 9:
           if (hundredThousands == 1)
             return RotatorDevice.VelvirexDeviceType.STERILDISKJUMBOFLOAT;
           switch (billions)
           {
-            case (byte) 1:
-            case (byte) 3:
+            case 1:
+            case 3:
               return RotatorDevice.VelvirexDeviceType.STERILDISKJUMBO;
-            case (byte) 2:
+            case 2:
               return RotatorDevice.VelvirexDeviceType.PASTEURDISKJUMBO;
             default:
               return RotatorDevice.VelvirexDeviceType.PASTEURDISKJUMBO;
@@ -389,7 +389,7 @@ namespace Rotator
     {
       packetNET_CONNECT packetNetConnect1 = new packetNET_CONNECT();
       packetNET_CONNECT packetNetConnect2 = new packetNET_CONNECT();
-      packetNetConnect1.command = (ushort) 23205;
+      packetNetConnect1.command = 23205;
       if (this.communication != null)
       {
         try
@@ -415,7 +415,7 @@ namespace Rotator
       int retries = 0;
       while (true)
       {
-        packetNetConnect1.command = (ushort) 0;
+        packetNetConnect1.command = packetNET_CONNECT.NET_CONNECT_DISCONNECT;
         try
         {
           this.communication.exchangePacket(packetNetConnect1, packetNetConnect2, 1000U);
@@ -451,7 +451,7 @@ namespace Rotator
       int retries = 0;
       while (true)
       {
-        packetNetConnect1.command = (ushort) 0;
+        packetNetConnect1.command = 0;
         try
         {
           this.communication.exchangePacket(packetNetConnect1, packetNetConnect2, 1000U);
@@ -482,11 +482,11 @@ namespace Rotator
         this.unitCount = 32768f;
       // This second exchange echoes model and version back with command 0xFFFF. Only a reply
       // carrying the same command counts as connected; anything else raises "CONNECT FAIL".
-      packetNetConnect1.command = (ushort) 65535;
+      packetNetConnect1.command = packetNET_CONNECT.NET_CONNECT_CONNECT;
       packetNetConnect1.model = this.model;
       packetNetConnect1.version = this.version;
       this.communication.exchangePacket(packetNetConnect1, packetNetConnect2, 500U);
-      if ((int) packetNetConnect2.command != 65535)
+      if (packetNetConnect2.command != packetNET_CONNECT.NET_CONNECT_CONNECT)
         throw new error("CONNECT FAIL");
       this.epoch = packetNetConnect2.epoch;
       this.time = packetNetConnect2.time;
@@ -654,7 +654,7 @@ namespace Rotator
       packetNET_WRITE_CALIBRATION packetNetWriteCalibration2 = new packetNET_WRITE_CALIBRATION();
       // Calibration uses its own sequence range, 0x55AA to 0x55AD (21930 to 21933). That is four
       // 64-byte chunks, so at most the first 256 bytes of E2ROM are sent.
-      ushort sequence = (ushort) 21930;
+      ushort sequence = 21930;
       uint address = 0;
       int timeouts = 0;
       this.coeffsToE2ROM();
@@ -897,8 +897,8 @@ namespace Rotator
         return false;
       packet packet1 = new packet();
       packet packet2 = new packet();
-      packet1.type = (byte) 186;
-      packet1.size = (byte) 0;
+      packet1.type = packetDirectory.NET_GET_BATTERY_LEVEL;
+      packet1.size = 0;
       try
       {
         this.communication.exchangePacketB(packet1, packet2, 10000U);
@@ -931,7 +931,7 @@ namespace Rotator
       try
       {
         Assembly assembly = Assembly.LoadFile(path);
-        if (assembly == (Assembly) null)
+        if (assembly == null)
           return;
         // A known serial means the calibration is stored in the helper library if none exists yet
         // for this serial and date. A serial of 0xFFFFFFFF means memory was wiped, so a stored
@@ -985,7 +985,7 @@ namespace Rotator
       packetNET_START_MISSION_RHTEMP_V2 start_mission_rhtempV2_2 = new packetNET_START_MISSION_RHTEMP_V2();
       // A first request with size 0 asks the device for its current mission block. The reply size
       // tells which fields this firmware supports.
-      start_mission_rhtempV2_1.size = (byte) 0;
+      start_mission_rhtempV2_1.size = 0;
       int index;
       for (index = 0; index < 5; ++index)
       {
@@ -1029,11 +1029,11 @@ namespace Rotator
       // These defaults stand for fields that older firmware omits. Each is replaced only when the
       // reply size shows the field is present: averages above 26, stop above 22, checkPeriod above
       // 28 and checkTrigger above 30.
-      this.Mission.averages = (ushort) 3;
-      this.Mission.averages2 = (ushort) 2;
+      this.Mission.averages = 3;
+      this.Mission.averages2 = 2;
       this.Mission.stop = uint.MaxValue;
-      this.Mission.checkTrigger = (ushort) 0;
-      this.Mission.checkPeriod = (ushort) 60;
+      this.Mission.checkTrigger = 0;
+      this.Mission.checkPeriod = 60;
       if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_AVERAGES)
         this.Mission.averages = start_mission_rhtempV2_2.averages;
       if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_STOP)
@@ -1056,7 +1056,7 @@ namespace Rotator
       {
         packetNET_START_MISSION packetNetStartMission1 = new packetNET_START_MISSION();
         packetNET_START_MISSION packetNetStartMission2 = new packetNET_START_MISSION();
-        packetNetStartMission1.size = (byte) 0;
+        packetNetStartMission1.size = 0;
         int index;
         for (index = 0; index < 5; ++index)
         {
@@ -1094,11 +1094,11 @@ namespace Rotator
         this.Mission.epoch = packetNetStartMission2.epoch;
         this.Mission.time = packetNetStartMission2.time;
         this.Mission.next = packetNetStartMission2.next;
-        this.Mission.averages = (ushort) 3;
-        this.Mission.averages2 = (ushort) 2;
+        this.Mission.averages = 3;
+        this.Mission.averages2 = 2;
         this.Mission.stop = uint.MaxValue;
-        this.Mission.checkTrigger = (ushort) 0;
-        this.Mission.checkPeriod = (ushort) 60;
+        this.Mission.checkTrigger = 0;
+        this.Mission.checkPeriod = 60;
         if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_AVERAGES)
           this.Mission.averages = packetNetStartMission2.averages;
         if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_STOP)
@@ -1131,7 +1131,7 @@ namespace Rotator
     {
       packetNET_START_MISSION_RHTEMP_V2 start_mission_rhtempV2_1 = new packetNET_START_MISSION_RHTEMP_V2();
       packetNET_START_MISSION_RHTEMP_V2 start_mission_rhtempV2_2 = new packetNET_START_MISSION_RHTEMP_V2();
-      start_mission_rhtempV2_1.size = (byte) 0;
+      start_mission_rhtempV2_1.size = 0;
       int index;
       for (index = 0; index < 5; ++index)
       {
@@ -1156,11 +1156,11 @@ namespace Rotator
       this.Mission.epoch = start_mission_rhtempV2_2.epoch;
       this.Mission.time = start_mission_rhtempV2_2.time;
       this.Mission.next = start_mission_rhtempV2_2.next;
-      this.Mission.averages = (ushort) 3;
-      this.Mission.averages2 = (ushort) 2;
+      this.Mission.averages = 3;
+      this.Mission.averages2 = 2;
       this.Mission.stop = uint.MaxValue;
-      this.Mission.checkTrigger = (ushort) 0;
-      this.Mission.checkPeriod = (ushort) 60;
+      this.Mission.checkTrigger = 0;
+      this.Mission.checkPeriod = 60;
       if ((int) start_mission_rhtempV2_2.size > packetNET_START_MISSION_RHTEMP_V2.OFS_AVERAGES)
       {
         this.Mission.averages = start_mission_rhtempV2_2.averages;
@@ -1202,7 +1202,7 @@ namespace Rotator
         return this.getHumidiskMission();
       packetNET_START_MISSION packetNetStartMission1 = new packetNET_START_MISSION();
       packetNET_START_MISSION packetNetStartMission2 = new packetNET_START_MISSION();
-      packetNetStartMission1.size = (byte) 0;
+      packetNetStartMission1.size = 0;
       int index;
       for (index = 0; index < 5; ++index)
       {
@@ -1225,11 +1225,11 @@ namespace Rotator
       this.Mission.epoch = packetNetStartMission2.epoch;
       this.Mission.time = packetNetStartMission2.time;
       this.Mission.next = packetNetStartMission2.next;
-      this.Mission.averages = (ushort) 3;
-      this.Mission.averages2 = (ushort) 2;
+      this.Mission.averages = 3;
+      this.Mission.averages2 = 2;
       this.Mission.stop = uint.MaxValue;
-      this.Mission.checkTrigger = (ushort) 0;
-      this.Mission.checkPeriod = (ushort) 60;
+      this.Mission.checkTrigger = 0;
+      this.Mission.checkPeriod = 60;
       if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_AVERAGES)
         this.Mission.averages = packetNetStartMission2.averages;
       if ((int) packetNetStartMission2.size > packetNET_START_MISSION.OFS_STOP)
@@ -1653,7 +1653,7 @@ namespace Rotator
             if (this.pDownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_ABORTED)
             {
               this.progress.showProgressStop();
-              this.FLASH = (byte[]) null;
+              this.FLASH = null;
               return false;
             }
             this.BW.ReportProgress((int) (address * 100U / byteCount));
@@ -1718,7 +1718,7 @@ namespace Rotator
         {
           if (this.pDownloadStatus == RotatorDevice.DOWNLOAD_STATUS.DNL_ABORTED)
           {
-            this.FLASH = (byte[]) null;
+            this.FLASH = null;
             return false;
           }
           // Progress is based on blockBytes, 255 per block, so it can pass 100 on the last block.
